@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Empty placeholder component.
+/// </summary>
+public class DebugSimulatorUI : MonoBehaviour
+{
+	public DebugSimulatorUI()
+	{
+
+	}
+}

@@ -1,0 +1,146 @@
+using System;
+using UnityEngine;
+
+//Build Birdhouse Drill Problem for FixItFast
+public class FifProblemBirdhouseDrill : FixItFastProblem
+{
+	//Constructor - call super
+	public FifProblemBirdhouseDrill( WorldFixItFast pWorld ) : base( pWorld )
+	{
+	}
+	
+	//Clue vo
+	protected override string _clueVO { get { return "Sound/vo/VO_030"; } }
+	
+	#region Problem Init Function
+	//Enter Clue
+	protected override void _enterClue()
+	{
+		//Check if clue is already visible
+		if( clue.visible )
+			return;
+		
+		//Set Clue true
+		base._enterClue();
+		
+		//Call clue enter animation
+		clue.setAnimation(0, "birdhouse_drill_enter");
+		// Queued on track 0 after the enter animation, so the arrow appears only once the
+		// birdhouse is in place.
+		clue.addAnimation(0, "birdhouse_drill_arrow_enter", false, 0.0f);
+		// Loops until _enterTool replaces track 0 with the arrow exit.
+		clue.addAnimation(0, "birdhouse_drill_arrow_idle", true, 0.0f);
+	}
+	
+	//Enter tool
+	protected override void _enterTool ()
+	{
+		//Call super
+		base._enterTool ();
+		
+		//Tween drill arrow (the bit at the top) to exit
+		clue.setAnimation(0, "birdhouse_drill_arrow_exit");
+	}
+	#endregion
+	
+	#region Animation
+	//Tool move to the clue
+	protected override void _toolMoveToClueAnim()
+	{
+		//Call tool's drill enter animation
+		tool.setAnimation(0, "drill_birdhouse_enter_fif");
+	}
+	
+	//Tool play clue animation
+	protected override void _toolClueAction()
+	{
+		//Tool clue animation
+		tool.setAnimation(0, "drill_birdhouse");
+		
+		//Clue feedback animation
+		clue.setAnimation(0, "birdhouse_drill");
+		
+		//Play SFX_APP_15 to mimic drilling sound
+		SoltaRa.instance.sound.playClip("Sound/sfx/SFX_APP_15");
+	}
+	
+	//Tool move back animation
+	protected override void _toolMoveBackAnim()
+	{
+		// Completion of this animation ends the return trip and is routed to
+		// _toolMoveBackComplete.
+		tool.setAnimation(0, "drill_birdhouse_exit_fif");
+	}
+	#endregion
+	
+	//Problem Clue tween to Leave
+	public override void problemFinishClueLeave()
+	{
+		//Problem is read to leave
+		_isProblemReadyToLeave = true;
+		
+		//Tween clue to leave
+		clue.setAnimation(0, "birdhouse_drill_exit");
+	}
+	
+	#region Animation Complete Callback
+	//Callback for tool animation complete
+	protected override void _onToolAnimComplete( Spine.TrackEntry pTrack )
+	{
+		//Check if answered question is incorrect
+		if( !_answeredCorrectly )
+			return;
+		
+		//Call super
+		base._onToolAnimComplete( pTrack );
+		
+		// Each case must match a Spine animation name exactly, or the sequence stops at that step.
+		switch( pTrack.animation.name )
+		{
+			//Play reward vo
+		case "drill_pop_in_fif":
+			_rewardVO();
+			break;
+			
+			//Tool Clue Action
+		case "drill_birdhouse_enter_fif":
+			_toolClueAction();
+			break;
+			
+			
+			//Tool Move Back Start
+		case "drill_birdhouse":
+			_toolMoveBackStart();
+			break;
+			
+			
+			//Tool Move Back Complete
+		case "drill_birdhouse_exit_fif":
+			_toolMoveBackComplete();
+			break;
+		}
+	}
+	
+	//Clue animation complete callback
+	protected override void _onClueAnimComplete( Spine.TrackEntry pTrack )
+	{
+		//Call super
+		base._onToolAnimComplete( pTrack );
+		
+		//Track Animation
+		switch( pTrack.animation.name )
+		{
+			//Set clue lock is completed
+		case "birdhouse_drill_exit":
+			// Hiding the clue lets the next problem's setup pick a new skin and replay the enter
+			// animation.
+			clue.visible = false;
+			
+			// The second timer start, which completes the question now that the leave flag is set.
+			if( _answeredCorrectly )
+				_timer = _TOOL_ACTION_WAIT_TIME;
+			break;
+		}
+	}
+	#endregion
+}

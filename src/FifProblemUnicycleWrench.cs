@@ -1,0 +1,127 @@
+using Spine;
+
+/// <summary>
+/// Fix-it problem for the unicycle, which takes the socket or the crescent wrench. Only the tool
+/// animations depend on the guess; the unicycle always plays its socket animations.
+/// </summary>
+public class FifProblemUnicycleWrench : FixItFastProblem
+{
+	public FifProblemUnicycleWrench(WorldFixItFast pWorld) : base(pWorld, "FixItFastProblem") { }
+
+	protected override string _clueVO { get { return "Sound/vo/VO_048"; } }
+
+	protected override void _enterClue()
+	{
+		if(clue.visible) { return; }//skip if already playing
+
+		base._enterClue();
+
+		clue.setAnimation(0, "unicycle_socket_enter", 1f, false, true);
+	}
+
+	protected override void _toolMoveToClueAnim()
+	{
+		string toolAnimName = null;
+
+		switch(_guessedAnswer)
+		{
+			case TOY_ITEM.WRENCH_SOCKET:
+				toolAnimName = "socket_unicycle_enter_fif";
+				break;
+			case TOY_ITEM.WRENCH_CRESCENT:
+				toolAnimName = "wrench_unicycle_enter_fif";
+				break;
+		}
+
+		if(toolAnimName != null) { tool.setAnimation(0, toolAnimName, 1f, false, true); }
+	}
+
+	protected override void _toolClueAction()
+	{
+		string toolAnimName = null;
+
+		switch(_guessedAnswer)
+		{
+			case TOY_ITEM.WRENCH_SOCKET:
+				toolAnimName = "socket_unicycle";
+				break;
+			case TOY_ITEM.WRENCH_CRESCENT:
+				toolAnimName = "wrench_unicycle";
+				break;
+		}
+
+		// The clue animation plays even when the guess matches neither wrench.
+		if(toolAnimName != null) { tool.setAnimation(0, toolAnimName, 1f, false, true); }
+
+		clue.setAnimation(0, "unicycle_socket", 1f, false, true);
+	}
+
+	protected override void _toolMoveBackAnim()
+	{
+		string toolAnimName = null;
+
+		switch(_guessedAnswer)
+		{
+			case TOY_ITEM.WRENCH_SOCKET:
+				toolAnimName = "socket_unicycle_exit_fif";
+				break;
+			case TOY_ITEM.WRENCH_CRESCENT:
+				toolAnimName = "wrench_unicycle_exit_fif";
+				break;
+		}
+
+		if(toolAnimName != null) { tool.setAnimation(0, toolAnimName, 1f, false, true); }
+	}
+
+	public override void problemFinishClueLeave()
+	{
+		_isProblemReadyToLeave = true;
+
+		clue.setAnimation(0, "unicycle_socket_exit", 1f, false, true);
+	}
+
+	protected override void _onToolAnimComplete(TrackEntry pTrack)
+	{
+		if(!_answeredCorrectly) { return; }//skip if not answered correctly
+
+		base._onToolAnimComplete(pTrack);
+
+		// Chain for both wrenches: pop-in, then reward VO, then enter, then action, then move
+		// back, then exit, then complete. Each step waits on the previous animation finishing.
+		switch(pTrack.animation.name)
+		{
+			case "wrench_pop_in_fif":
+			case "socket_pop_in_fif":
+				_rewardVO();
+				break;
+			case "wrench_unicycle_enter_fif":
+			case "socket_unicycle_enter_fif":
+				_toolClueAction();
+				break;
+			case "wrench_unicycle"://start moving back
+			case "socket_unicycle":
+				_toolMoveBackStart();
+				break;
+			case "wrench_unicycle_exit_fif":
+			case "socket_unicycle_exit_fif":
+				_toolMoveBackComplete();
+				break;
+		}
+	}
+
+	protected override void _onClueAnimComplete(TrackEntry pTrack)
+	{
+		base._onToolAnimComplete(pTrack);
+
+		switch(pTrack.animation.name)
+		{
+			// There is a single exit animation whatever the guess. Finishing it hides the unicycle
+			// and, after a correct answer, starts the one-second wait before the problem ends.
+			case "unicycle_socket_exit":
+				clue.visible = false;
+				
+				if(_answeredCorrectly) { _timer = 1f; }//wait a second before ending the problem
+				break;
+		}
+	}
+}

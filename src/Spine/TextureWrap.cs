@@ -1,0 +1,10 @@
+namespace Spine {
+	/// <summary>
+	/// Keep the member order, since the underlying values are positional.
+	/// </summary>
+	public enum TextureWrap {
+		MirroredRepeat,
+		ClampToEdge,
+		Repeat
+	}
+}
