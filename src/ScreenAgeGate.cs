@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using WellFired;
 
 /// <summary>
 /// Age gate screen that asks for a number code before continuing.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using WellFired;
 
 /// <summary>
 /// Screen shown when the Bluetooth connection cannot be made, with help for the current state.

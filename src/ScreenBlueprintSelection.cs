@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using WellFired;
 
 /// <summary>
 /// Custom interface for the Blueprint Selection screen.

@@ -1,11 +1,6 @@
 using UnityEngine;
 using Spine;
 
-using Dortatia.Cloud;
-using Dortatia.Cloud.Connections;
-using Dortatia.Cloud.Core;
-using Dortatia.Cloud.Modules;
-using Dortatia.Cloud.API;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SYMENEX;
 
 /// <summary>
 /// Base quiz step: takes a clue from the world, then waits for a tool on the tray and reports it as

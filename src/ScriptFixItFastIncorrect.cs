@@ -1,5 +1,4 @@
 using UnityEngine;
-using SYMENEX;
 
 /// <summary>
 /// Plays the wrong-answer feedback; the sequence depends on how many wrong answers the world has

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SYMENEX;
 
 /// <summary>
 /// Opening sequence: the narrator jumps in, explains the rules in four lines, leaves, then the

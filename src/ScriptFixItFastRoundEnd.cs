@@ -1,5 +1,4 @@
 using UnityEngine;
-using SYMENEX;
 
 /// <summary>
 /// End-of-round celebration: the narrator and two tool characters cheer, then the world moves on to

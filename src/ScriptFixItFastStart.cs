@@ -1,5 +1,4 @@
 using UnityEngine;
-using SYMENEX;
 
 /// <summary>
 /// Start variant that only stores the state: unlike the base, it never gives a clue or opens

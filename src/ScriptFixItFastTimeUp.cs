@@ -1,5 +1,4 @@
 using UnityEngine;
-using SYMENEX;
 
 /// <summary>
 /// Time-up sequence for a round that isn't the last: buzzer, two voice lines, then the round

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SYMENEX;
 using System.Collections.Generic;
 
 /// <summary>

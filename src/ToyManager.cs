@@ -200,7 +200,7 @@ public class ToyManager
             return;
         }
 
-        eventItemToolTray(pItem, pAttached ? TOY_EVENT.TOOL_CONNECTED : TOY_EVENT.TOOL_DISCONNECTED, 0.0f);
+        eventItemToolTray(pItem, pAttached ? TOY_EVENT.ATTACHED : TOY_EVENT.DETACHED, 0.0f);
     }
 
     private void dispatchChassisToyEvent(CHASSIS_SENDER pSender, CHASSIS_ITEM pItem, bool pAttached)
@@ -210,7 +210,7 @@ public class ToyManager
             return;
         }
 
-        eventItemChassis(pSender, pItem, pAttached ? TOY_EVENT.TOOL_CONNECTED : TOY_EVENT.TOOL_DISCONNECTED, 0.0f);
+        eventItemChassis(pSender, pItem, pAttached ? TOY_EVENT.ATTACHED : TOY_EVENT.DETACHED, 0.0f);
     }
 
     public bool isToolTagConnected(TOY_ITEM pTag)

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using WorkbenchApi.Core;
 
-public class WorkbenchApiInterface 
+public partial class WorkbenchApiInterface 
 {
 	private static WorkbenchApiInterface _instance;
 

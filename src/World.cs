@@ -1,10 +1,5 @@
 using UnityEngine;
 
-using Dortatia.Cloud;
-using Dortatia.Cloud.Connections;
-using Dortatia.Cloud.Core;
-using Dortatia.Cloud.Modules;
-using Dortatia.Cloud.API;
 
 /// <summary>
 /// Base world: three element layers with their own cameras, a tweener, and input routing;

@@ -1,10 +1,5 @@
 using UnityEngine;
 
-using Dortatia.Cloud;
-using Dortatia.Cloud.Connections;
-using Dortatia.Cloud.Core;
-using Dortatia.Cloud.Modules;
-using Dortatia.Cloud.API;
 
 /// <summary>
 /// Intro scene: tool characters idle on the workbench; after the hammer's greeting line the intro

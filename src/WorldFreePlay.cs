@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System;
 using System.Linq;
 using UnityEngine;
-using MergeObjects;
-using WyrmTale;
 using Spine;
 
 /// <summary>
