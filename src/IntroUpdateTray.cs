@@ -25,7 +25,7 @@ class IntroUpdateTray : ConnectionTray
         ));
         // Placeholder version text; _onOpen fills in the hosted version each time the tray is
         // shown.
-        updateVersion.setVariables("0.0.0");
+        updateVersion.setVariables(new string[] { "0.0.0" });
         
         updateButton = this.addElement(new ButtonBase(_tween, pCamera, pClear, 
             new ElementProp
@@ -68,7 +68,7 @@ class IntroUpdateTray : ConnectionTray
         updateButton.enable();
         notNowButton.enable();
 
-        updateVersion.setVariables(UpdateInterface.instance.hostedVersion);
+        updateVersion.setVariables(new string[] { UpdateInterface.instance.hostedVersion });
     }
 
     protected override void _onClose()

@@ -10,6 +10,20 @@ public class MenuButton: SpineAnimatedButton
 	protected			override float _customHitHeight				{ get { return 190; } }
 
 	/// <summary>
+	/// pName names the button and picks its skin of the menu button skeleton.
+	/// </summary>
+	public MenuButton(WMTweener pTween, Camera pCamera, string pName, float pX, float pY, float pZ)
+		: this(pTween, pCamera, pName, pX, pY, pZ, 0, 0, 0, 1)
+	{
+	}
+
+	public MenuButton(WMTweener pTween, Camera pCamera, string pName, float pX, float pY, float pZ, float pRotX, float pRotY, float pRotZ, float pScale)
+		: base(pTween, pCamera, Manifest.Asset.MenuButton, pName, pX, pY, pZ, pRotX, pRotY, pRotZ, pScale)
+	{
+		setSkin(pName);
+	}
+
+	/// <summary>
 	/// pDir 0 picks the first entrance variant and any other value the second; pActive picks the
 	/// active or deactivated clip and the follow-on loop.
 	/// </summary>

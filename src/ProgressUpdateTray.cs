@@ -23,7 +23,7 @@ class ProgressUpdateTray : ConnectionTray
         updateVersion = iconAnchor.addElement(new TextLocalized(
             new TextBaseProp { text = "update_new_version", y = 5f, z = -0.1f, fontSize = 300f, width = 100, height = 50 }
         ));
-        updateVersion.setVariables("0.0.0");
+        updateVersion.setVariables(new string[] { "0.0.0" });
 
         var updateCircle = iconAnchor.addElement(new DisplayUpdate(_tween, 0, 90f));
         updatePercent = updateCircle.addElement(new TextLocalized(
@@ -42,7 +42,7 @@ class ProgressUpdateTray : ConnectionTray
 
     public void refreshUpdatingProgress(int pProgress)
     {
-        updatePercent.setVariables("" + pProgress);
+        updatePercent.setVariables(new string[] { "" + pProgress });
         // The same value is also published to the cloud store, so other elements can follow the
         // progress.
         SoltaRa.instance.setFloat(CLOUD.FLOAT_UPDATE_PROGRESS, pProgress);
@@ -52,10 +52,10 @@ class ProgressUpdateTray : ConnectionTray
     {
         base._onOpen();
 
-        updateVersion.setVariables(UpdateInterface.instance.hostedVersion);
+        updateVersion.setVariables(new string[] { UpdateInterface.instance.hostedVersion });
         // Resets both the text and the published value, so an earlier attempt's percentage never
         // shows.
-        updatePercent.setVariables("0");
+        updatePercent.setVariables(new string[] { "0" });
         SoltaRa.instance.setFloat(CLOUD.FLOAT_UPDATE_PROGRESS, 0);
     }
 

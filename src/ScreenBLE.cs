@@ -200,7 +200,7 @@ public class ScreenBLE : ScreenBase
 			.onComplete( () => {
 				_tween.tween( _tray, 0.15f, new Dictionary<string, float>() { { "scale", 1.1f } }, true, EASE.OUT, 0f, string.Empty );
 				_tween.tween( _tray, 0.15f, new Dictionary<string, float>() { { "scale", 1f } }, false, EASE.IN, 0f, string.Empty );
-				WMTweenUtils.jiggleRotation( _tray, _tween ).onComplete( () => {
+				WMTweenUtils.jiggleRotation( _tray, _tween, .5f, .6f ).onComplete( () => {
 					base._openScreen();
 				} );
 			} );

@@ -229,7 +229,7 @@ public class ScreenSimulatorUsers : ScreenBase {
   protected override void _onEventInput (INPUT_TYPE pInput, INPUT_PHASE pPhase, WMPointer pPointer) {
     // Acts only on press start. The deny input quits the application; OK and mouse do nothing
     // here.
-    if(pPhase != INPUT_PHASE.START) { return; }
+    if(pPhase != INPUT_PHASE.DOWN) { return; }
 
     switch (pInput) {
       case INPUT_TYPE.UI_DENY:

@@ -1125,12 +1125,12 @@ public abstract class ScriptBlueprintsBase : Script
 		
 		switch ( input )
 		{
-			case INPUT_TYPE.TOUCH:
+			case INPUT_TYPE.MOUSE:
 				switch ( phase )
 				{
 					// Any touch that ends while waiting moves to the next step; where on the
 					// screen it lands does not matter.
-					case INPUT_PHASE.END:
+					case INPUT_PHASE.UP:
 						if ( _waitingForTouchInput ) {
 							SoltaRa.instance.sound.stopAllClips();
 							_goToNextStep();

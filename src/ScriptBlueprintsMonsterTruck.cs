@@ -443,19 +443,19 @@ public class ScriptBlueprintsMonsterTruck : ScriptBlueprintsBase
 				break;
 
 			case CHASSIS_SENDER.PORT_7:
-				_blueprintVehicle.connectPiece(CHASSIS_SENDER.PORT_7, _scriptItemType);
+				_blueprintVehicle.connectPiece(CHASSIS_SENDER.PORT_7, _scriptItemType, true, null, false);
 				break;
 
 			case CHASSIS_SENDER.PORT_6:
-				_blueprintVehicle.connectPiece(CHASSIS_SENDER.PORT_6, _scriptItemType);
+				_blueprintVehicle.connectPiece(CHASSIS_SENDER.PORT_6, _scriptItemType, true, null, false);
 				break;
 
 			case CHASSIS_SENDER.PORT_5:
-				_blueprintVehicle.connectPiece(CHASSIS_SENDER.PORT_5, _scriptItemType);
+				_blueprintVehicle.connectPiece(CHASSIS_SENDER.PORT_5, _scriptItemType, true, null, false);
 				break;
 
 			case CHASSIS_SENDER.PORT_8:
-				_blueprintVehicle.connectPiece(CHASSIS_SENDER.PORT_8, _scriptItemType);
+				_blueprintVehicle.connectPiece(CHASSIS_SENDER.PORT_8, _scriptItemType, true, null, false);
 				break;
 
 			case CHASSIS_SENDER.PORT_1:

@@ -209,12 +209,13 @@ public class SpineAnimatedButton : SpineAnimatedElement {
 	//
 	
 	private void _onEventInput( INPUT_TYPE pInput, INPUT_PHASE pPhase, WMPointer pPointer ) {
+		if(pInput != INPUT_TYPE.MOUSE) return;
 		Vector3 point = _camera.ScreenToWorldPoint(pPointer.currentPos.vector3);
 
 		// Pointer Y is flipped into element space; _depthTest flips it back for the physics ray.
 		point.y *= -1;
 		switch(pInput){
-			case INPUT_TYPE.UP_DOWN:
+			case INPUT_TYPE.MOUSE:
 				// raycast to get hit object
 				_flagContainsInput = _depthTest(point);
 				switch(pPhase){

@@ -71,15 +71,15 @@ public class StickerTray: Element
 
 	public void handleInput(INPUT_TYPE inputType, INPUT_PHASE inputPhase, float x, float y)
 	{
-		// Only touch input is handled, and nothing is handled once a sticker has been placed.
-		if (inputType != INPUT_TYPE.TOUCHES || _stickerPlaced)
+		// Only pointer input is handled, and nothing is handled once a sticker has been placed.
+		if (inputType != INPUT_TYPE.MOUSE || _stickerPlaced)
 		{
 			return;
 		}
 
 		switch (inputType)
 		{
-		case INPUT_TYPE.TOUCHES:
+		case INPUT_TYPE.MOUSE:
 			switch (inputPhase)
 			{
 			case INPUT_PHASE.DOWN:

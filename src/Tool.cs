@@ -166,7 +166,7 @@ public class Tool : RFIDElement
 		_tweener.tween(_food, 0.125f, new Dictionary<string, float> { { "scaleX", 0.975f }, { "scaleY", 1.025f }, { "y", -moveY * 0.0125f } }, /* overwrite */ false, EASE.QUAD, 0, string.Empty);
 		// scaleX is left at 0.975 from the step before; only scaleY is set back to 1.
 		_tweener.tween(_food, 0.125f, new Dictionary<string, float> { { "scaleY", 1 }, { "y", 0 } }, /* overwrite */ false, EASE.QUAD, 0, string.Empty)
-			.onComplete(_handleEnterComplete);
+			.onComplete(() => _handleEnterComplete());
 	}
 
 	public void enterScaleUp(float x, float y, float z, float scale)
@@ -182,7 +182,7 @@ public class Tool : RFIDElement
 		visible = true;
 		render();
 		_tweener.tween(_food, 0.2f, new Dictionary<string, float> { { "scaleX", scale }, { "scaleY", scale } }, /* overwrite */ true, EASE.QUAD_OUT, 0, string.Empty)
-			.onComplete(_handleEnterComplete);
+			.onComplete(() => _handleEnterComplete());
 	}
 
 	public void enterScaleUpWithShadow(float x, float y, float z, float scale)
@@ -198,7 +198,7 @@ public class Tool : RFIDElement
 		visible = true;
 		render();
 		_tweener.tween(_food, 0.2f, new Dictionary<string, float> { { "scaleX", scale }, { "scaleY", scale } }, /* overwrite */ true, EASE.QUAD_OUT, 0, string.Empty)
-			.onComplete(_handleEnterComplete);
+			.onComplete(() => _handleEnterComplete());
 	}
 
 	/// <summary>
@@ -249,7 +249,7 @@ public class Tool : RFIDElement
 		// Overwrite is on, but its key "x" differs from the "y" tweens, so they do not cancel each
 		// other.
 		_tweener.tween(_food, 0.6f, new Dictionary<string, float> { { "x", 600 }, { "z", -3 } }, /* overwrite */ true, EASE.LINEAR, 0, "x")
-			.onComplete(_handleLeaveComplete);
+			.onComplete(() => _handleLeaveComplete());
 	}
 
 	public void leaveLiftWithoutShadow()
@@ -263,7 +263,7 @@ public class Tool : RFIDElement
 
 		// Tween.
 		_tweener.tween(this, 0.375f, new Dictionary<string, float> { { "y", -1000 } }, /* overwrite */ false, EASE.QUAD_IN, 0, "y")
-			.onComplete(_handleLeaveComplete);
+			.onComplete(() => _handleLeaveComplete());
 	}
 
 
@@ -281,7 +281,7 @@ public class Tool : RFIDElement
 
 		// Tween.
 		_tweener.tween(_food, 0.200f, new Dictionary<string, float> { { "scale", 0 } }, /* overwrite */ true, EASE.QUAD_IN, 0, string.Empty)
-			.onComplete(_handleLeaveComplete);
+			.onComplete(() => _handleLeaveComplete());
 	}
 
 
@@ -299,7 +299,7 @@ public class Tool : RFIDElement
 
 		// Tween.
 		_tweener.tween(_food, 0.200f, new Dictionary<string, float> { { "alpha", 0 } }, /* overwrite */ true, EASE.QUAD_IN, 0, string.Empty)
-			.onComplete(_handleLeaveComplete);
+			.onComplete(() => _handleLeaveComplete());
 	}
 
 	protected void _hideShadow()

@@ -153,7 +153,7 @@ public class WorldFreePlay : WorldMode
 
 	public override void dispose()
 	{
-		Destroy (_shadowPlane);
+		GameObject.Destroy (_shadowPlane);
 		eventQueue.Clear();
 		// Only the race-track and bulldozer handlers are removed; _customVehicleBG keeps its
 		// subscription.
@@ -306,39 +306,39 @@ public class WorldFreePlay : WorldMode
 		_directionalLight.light.bounceIntensity = 3;
 		//Tool tray
 		_workbenchTray = _elementManagerBack.addElement<WorkbenchTray>(
-								new WorkbenchTray(model: null, x: 0f, y: 0f, z: 4f, scale: .6f, rotationX: 0f, rotationY: 0f, rotationZ: 0f)
+								new WorkbenchTray(mode: null, x: 0f, y: 0f, z: 4f, scale: .6f)
 							) as WorkbenchTray;
 		_workbenchTray.setupConnectedTools();
 
-		_tool					= _elementManagerBack.addElement<MultiTool>(new MultiTool(model: null, x: 0f, y: 0f, z: -1.1f, scale: .6f, rotationX: 0f, rotationY: 0f, rotationZ: 0f)) as MultiTool;
+		_tool					= _elementManagerBack.addElement<MultiTool>(new MultiTool(mode: null, x: 0f, y: 0f, z: -1.1f, scale: .6f)) as MultiTool;
 
-		_object = _elementManagerBack.addElement<SpineAnimatedElement>(new SpineAnimatedElement(prop: new ElementProp{asset = "Prefabs/Objects/Objects", x = 0, y = 90, scale = 0.6f})) as SpineAnimatedElement;
+		_object = _elementManagerBack.addElement<SpineAnimatedElement>(new SpineAnimatedElement(pProp: new ElementProp{asset = "Prefabs/Objects/Objects", x = 0, y = 90, scale = 0.6f})) as SpineAnimatedElement;
 		_object.setSkin("wood");
 		_object.visible = false;
 
-		hammerChar				= addElement<HammerTriviaCharacter>(new HammerTriviaCharacter(x:300f, y:200f, z:0f, scale:.5f, rotationY:-.5f, rotationX:0f, rotationZ:0f), WORLD_POSITION.BACK) as HammerTriviaCharacter;
-		_vehicle 				= _modelManager.addElement<Vehicle3D>(new Vehicle3D(tween: _tween, name: "Vehicle", x: _VEHICLE_OUT_X, y: _VEHICLE_Y, z: _VEHICLE_Z, rotationX: 0, rotationY: 90, rotationZ: 0, scaleX: 1f, scaleY: 1f, scaleZ: 1f, scale: 1f)) as Vehicle3D;
+		hammerChar				= addElement<HammerTriviaCharacter>(new HammerTriviaCharacter(x:300f, y:200f, z:0f, scale:.5f, scaleX:-.5f, scaleY:0f, scaleZ:0f), WORLD_POSITION.BACK) as HammerTriviaCharacter;
+		_vehicle 				= _modelManager.addElement<Vehicle3D>(new Vehicle3D(pTween: _tween, id: "Vehicle", x: _VEHICLE_OUT_X, y: _VEHICLE_Y, z: _VEHICLE_Z, rotX: 0, rotY: 90, rotZ: 0, scaleX: 1f, scaleY: 1f, scaleZ: 1f, scale: 1f)) as Vehicle3D;
 		_vehicle.connectBlock();
 
 		// Create the background of the scene.
-		_elementManagerBack.addElement<Element >(new Element(prop: new ElementProp{sprite=Manifest.Sprite.lt_bg_green, z=5.1f}));
-		_vehicleBG = _elementManagerBack.addElement<Element >(new Element(prop: new ElementProp{sprite=Manifest.Sprite.garage_bg, z=5f, scale=.5f, alpha=0})) as Element;
+		_elementManagerBack.addElement<Element >(new Element(pProp: new ElementProp{sprite=Manifest.Sprite.lt_bg_green, z=5.1f}));
+		_vehicleBG = _elementManagerBack.addElement<Element >(new Element(pProp: new ElementProp{sprite=Manifest.Sprite.garage_bg, z=5f, scale=.5f, alpha=0})) as Element;
 
-		_raceTrackBG = _elementManagerBack.addElement<SpineAnimatedElement >(new SpineAnimatedElement(prop: new ElementProp{asset="Prefabs/Environments/RaceCarEndReward1"})) as SpineAnimatedElement;
+		_raceTrackBG = _elementManagerBack.addElement<SpineAnimatedElement >(new SpineAnimatedElement(pProp: new ElementProp{asset="Prefabs/Environments/RaceCarEndReward1"})) as SpineAnimatedElement;
 		_raceTrackBG.animationComplete += _onBGAnimationComplete;
 		_raceTrackBG.visible = false;
 
-		_bulldozerBG = _elementManagerBack.addElement<SpineAnimatedElement >(new SpineAnimatedElement(prop: new ElementProp{asset="Prefabs/Environments/DozerRewardBG"})) as SpineAnimatedElement;
+		_bulldozerBG = _elementManagerBack.addElement<SpineAnimatedElement >(new SpineAnimatedElement(pProp: new ElementProp{asset="Prefabs/Environments/DozerRewardBG"})) as SpineAnimatedElement;
 		_bulldozerBG.animationComplete += _onBGAnimationComplete;
 		_bulldozerBG.visible = false;
 
-		_customVehicleBG = _elementManagerBack.addElement<SpineAnimatedElement>(new SpineAnimatedElement(prop: new ElementProp{asset = "Prefabs/Environments/FreeplayReward"})) as SpineAnimatedElement;
+		_customVehicleBG = _elementManagerBack.addElement<SpineAnimatedElement>(new SpineAnimatedElement(pProp: new ElementProp{asset = "Prefabs/Environments/FreeplayReward"})) as SpineAnimatedElement;
 		_customVehicleBG.animationComplete += _onBGAnimationComplete;
 		_customVehicleBG.visible = false;
 
-		_completeCar 					= _modelManager.addElement<RaceCarComplete>(new RaceCarComplete(x: 50f, 	y: 125, z: -310, rotationX: 0f, rotationY: 130f, rotationZ: 0f, scaleX: 1.8f, scaleY: 1.8f, scaleZ: 1.8f, scale: 1.8f)) as RaceCarComplete;
-		_completeDozer 					= _modelManager.addElement<BulldozerComplete>(new BulldozerComplete(x: 0f, 		y: 0, z: 0, rotationX: 0, rotationY: 0, rotationZ: 0f, scaleX: 1400f, 	scaleY: 1400f, 	scaleZ: 1400f, scale: 1400f)) as BulldozerComplete;
-		_completeTruck 					= _modelManager.addElement<MonsterTruckComplete>(new MonsterTruckComplete(x: 138f, 	y: 135, z: -513, rotationX: 90f, rotationY: 126f, rotationZ: 0f, scaleX: 1f, scaleY: 1f, scaleZ: 1f, scale: 1f)) as MonsterTruckComplete;
+		_completeCar 					= _modelManager.addElement<RaceCarComplete>(new RaceCarComplete(x: 50f, 	y: 125, z: -310, rotX: 0f, rotY: 130f, rotZ: 0f, scaleX: 1.8f, scaleY: 1.8f, scaleZ: 1.8f, scale: 1.8f)) as RaceCarComplete;
+		_completeDozer 					= _modelManager.addElement<BulldozerComplete>(new BulldozerComplete(x: 0f, 		y: 0, z: 0, rotX: 0, rotY: 0, rotZ: 0f, scaleX: 1400f, 	scaleY: 1400f, 	scaleZ: 1400f, scale: 1400f)) as BulldozerComplete;
+		_completeTruck 					= _modelManager.addElement<MonsterTruckComplete>(new MonsterTruckComplete(x: 138f, 	y: 135, z: -513, rotX: 90f, rotY: 126f, rotZ: 0f, scaleX: 1f, scaleY: 1f, scaleZ: 1f, scale: 1f)) as MonsterTruckComplete;
 		// Set after construction, so the scale of 100 overrides the scale of 1 passed to the
 		// constructor.
 		_completeTruck.scale = 100;
@@ -353,9 +353,9 @@ public class WorldFreePlay : WorldMode
 		_completeDozer.visible 	= false;
 		_completeTruck.visible 	= false;
 
-		_shadowPlane = Instantiate(Resources.Load("Prefabs/Models/ShadowPlane", typeof(GameObject))) as GameObject;
-		_spineFX = _elementManagerFront.addElement<SpineAnimatedElement >(new SpineAnimatedElement(prop: new ElementProp{asset="Prefabs/FX/BlueprintsFX"}));
-		_sparkleEmitter			= _elementManagerBack.addElement<ParticleSystemElement>(new ParticleSystemElement (type: ParticleSystemElement.PARTICLE_TYPE.SPARKLE)) as ParticleSystemElement;
+		_shadowPlane = GameObject.Instantiate(Resources.Load("Prefabs/Models/ShadowPlane", typeof(GameObject))) as GameObject;
+		_spineFX = _elementManagerFront.addElement<SpineAnimatedElement >(new SpineAnimatedElement(pProp: new ElementProp{asset="Prefabs/FX/BlueprintsFX"}));
+		_sparkleEmitter			= _elementManagerBack.addElement<ParticleSystemElement>(new ParticleSystemElement (pType: ParticleSystemElement.PARTICLE_TYPE.SPARKLE)) as ParticleSystemElement;
 
 		SoltaRa.instance.dispatcher.dispatchEvent (WMEvent.eventWithKeysAndObjects(EVENT.HIDE_TIMER));
         Analytics.IAnalytics analytics = ConstantsApp.requestAnalytics();

@@ -40,18 +40,18 @@ namespace UnityEngine
 		readonly Dictionary<string, int> _parameters = new Dictionary<string, int>();
 		AnimationClip _clip;
 		float _time;
+		bool _fresh;
 
-		public string currentState => _clip?.name;
 		public void SetBool(string pName, bool value) => _parameters[pName] = value ? 1 : 0;
 		public void SetInteger(string pName, int value) => _parameters[pName] = value;
-		public bool GetBool(string pName) => _parameters.TryGetValue(pName, out int v) && v != 0;
 
 		public void Play(string stateName, int layer = -1, float normalizedTime = 0)
 		{
 			AnimationClip c = clips.Find(x => x.name == stateName);
 			if (c == null) { Debug.LogWarning("Animator.GotoState: State could not be found: " + stateName); return; }
 			_clip = c;
-			_time = normalizedTime * c.length - 1e-6f;
+			_time = normalizedTime * c.length;
+			_fresh = true;
 		}
 
 		internal void Tick(float dt)
@@ -65,9 +65,11 @@ namespace UnityEngine
 			float from = _time, to = _time + dt * speed;
 			if (!_clip.loop && from >= _clip.length) return;
 			AnimationClip c = _clip;
-			_time = c.loop && to >= c.length ? to - c.length : Math.Min(to, c.length);
+			bool fresh = _fresh;
+			_fresh = false;
+			_time = c.loop && to >= c.length ? to - c.length : to + 1e-4f >= c.length ? c.length : to;
 			foreach (AnimationEvent e in c.events.ToArray())
-				if (e.time > from && e.time <= to || c.loop && to >= c.length && e.time <= to - c.length)
+				if ((fresh ? e.time >= from : e.time > from + 1e-4f) && e.time <= to + 1e-4f || c.loop && to >= c.length && e.time <= to - c.length)
 					gameObject.SendMessage(e.functionName);
 		}
 	}

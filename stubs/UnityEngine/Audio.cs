@@ -4,7 +4,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop, playOnAwake = true, mute;
+		public bool loop, playOnAwake = true;
 		public float volume = 1, pitch = 1;
 		public float time;
 		bool _playing, _paused;
@@ -25,7 +25,7 @@ namespace UnityEngine
 		{
 			if (!isPlaying) return;
 			time += dt * System.Math.Abs(pitch);
-			if (time < clip.length) return;
+			if (time + 1e-4f < clip.length) return;
 			if (loop && clip.length > 0) time %= clip.length;
 			else Stop();
 		}

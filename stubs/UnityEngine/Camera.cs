@@ -6,7 +6,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public bool orthographic;
-		public float orthographicSize = 5, fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, depth;
+		public float orthographicSize = 5, fieldOfView = 60, nearClipPlane = 0.3f;
 		public int cullingMask = -1;
 		float _aspect = -1;
 		public float aspect { get => _aspect > 0 ? _aspect : (float)Screen.width / Screen.height; set => _aspect = value; }

@@ -7,7 +7,7 @@ namespace UnityEngine
 	{
 		None = 0, Return = 13, Escape = 27, Space = 32, A = 97, D = 100, S = 115, W = 119,
 		KeypadEnter = 271, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
-		Mouse0 = 323, Mouse1 = 324, Mouse2 = 325
+		Mouse0 = 323
 	}
 
 	public static class Input
@@ -23,7 +23,6 @@ namespace UnityEngine
 			if (!pressed && _held.Remove(key)) _up.Add(key);
 		}
 
-		public static bool GetMouseButton(int button) => _held.Contains(KeyCode.Mouse0 + button);
 		public static bool GetMouseButtonDown(int button) => _down.Contains(KeyCode.Mouse0 + button);
 		public static bool GetMouseButtonUp(int button) => _up.Contains(KeyCode.Mouse0 + button);
 		public static bool GetKey(KeyCode key) => _held.Contains(key);

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float deltaTime, unscaledDeltaTime, time, unscaledTime, timeScale = 1;
+		public static float deltaTime, unscaledDeltaTime, time, timeScale = 1;
 		public static int frameCount;
 	}
 
@@ -27,12 +27,11 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.unscaledTime += dt;
 			Time.frameCount++;
 			com.unity3d.player.UnityPlayer.Deliver();
 			frameStarted?.Invoke();
-			foreach (MonoBehaviour m in Live()) if (!m._started) Begin(m);
-			foreach (MonoBehaviour m in Live()) { if (!m._started) Begin(m); Call(m, "Update", null); }
+			foreach (MonoBehaviour m in Live()) if (!m._started && IsLive(m)) Begin(m);
+			foreach (MonoBehaviour m in Live()) if (IsLive(m)) { if (!m._started) Begin(m); Call(m, "Update", null); }
 			foreach (Coroutine c in _coroutines.ToArray()) if (c.frame != Time.frameCount) Resume(c);
 			_coroutines.RemoveAll(c => c.done || c.stopped);
 			foreach (GameObject g in GameObject._scene.ToArray())
@@ -40,7 +39,7 @@ namespace UnityEngine
 					foreach (Component c in g._components.ToArray())
 						if (c is Animator an) an.Tick(Time.deltaTime);
 						else if (c is AudioSource au) au.Tick(Time.unscaledDeltaTime);
-			foreach (MonoBehaviour m in Live()) Call(m, "LateUpdate", null);
+			foreach (MonoBehaviour m in Live()) if (IsLive(m)) Call(m, "LateUpdate", null);
 			foreach (var d in _destroys.ToArray())
 				if (d.at <= Time.time) { _destroys.Remove(d); DestroyNow(d.obj); }
 			Input.EndFrame();
@@ -48,11 +47,12 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			foreach (GameObject g in GameObject._scene.ToArray()) g._destroyed = true;
+			foreach (GameObject g in GameObject._scene.ToArray()) { g._destroyed = true; g._components.ForEach(c => c._destroyed = true); }
 			GameObject._scene.Clear(); _behaviours.Clear(); _coroutines.Clear(); _destroys.Clear();
 			frameStarted = null; quitRequested = false;
-			Time.deltaTime = Time.unscaledDeltaTime = Time.time = Time.unscaledTime = 0; Time.timeScale = 1; Time.frameCount = 0;
+			Time.deltaTime = Time.unscaledDeltaTime = Time.time = 0; Time.timeScale = 1; Time.frameCount = 0;
 			Input.Reset(); PlayerPrefs.Reset(); Resources.Reset(); com.unity3d.player.UnityPlayer.Reset();
+			SceneManagement.SceneManager.Reset(); EventSystems.EventSystem.current = null;
 		}
 
 		public static void SendMessageToAll(string method, object arg = null)
@@ -63,20 +63,22 @@ namespace UnityEngine
 
 		public static IEnumerable<GameObject> AllGameObjects() => GameObject._scene.ToArray();
 
-		static IEnumerable<MonoBehaviour> Live() =>
-			_behaviours.ToArray().Where(m => !m._destroyed && m.enabled && m._gameObject.activeInHierarchy);
+		static MonoBehaviour[] Live() => _behaviours.Where(IsLive).ToArray();
+		static bool IsLive(MonoBehaviour m) => !m._destroyed && m.enabled && m._gameObject.activeInHierarchy;
 
 		static void Begin(MonoBehaviour m) { m._started = true; Call(m, "Start", null); }
 
+		// The most derived method of that name; with an argument a one-parameter overload first.
 		internal static bool Call(MonoBehaviour m, string method, object arg)
 		{
 			Type t = m.GetType();
-			if (!_methods.TryGetValue((t, method), out MethodInfo mi))
+			if (!_methods.TryGetValue((t, method + (arg != null)), out MethodInfo mi))
 			{
 				for (Type s = t; s != null && mi == null; s = s.BaseType)
 					mi = s.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-						.FirstOrDefault(x => x.Name == method && x.GetParameters().Length <= 1);
-				_methods[(t, method)] = mi;
+						.Where(x => x.Name == method && x.GetParameters().Length <= 1)
+						.OrderBy(x => x.GetParameters().Length == (arg != null ? 1 : 0) ? 0 : 1).FirstOrDefault();
+				_methods[(t, method + (arg != null))] = mi;
 			}
 			if (mi == null) return false;
 			try { mi.Invoke(m, mi.GetParameters().Length == 0 ? null : new[] { arg }); }

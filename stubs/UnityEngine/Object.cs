@@ -24,13 +24,8 @@ namespace UnityEngine
 
 		internal Object Copy() => (Object)MemberwiseClone();
 		public static Object Instantiate(Object original) => Prefab.Clone(original);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = Prefab.Clone(original);
-			Transform t = o is GameObject g ? g.transform : ((Component)o).transform;
-			t.position = position; t.rotation = rotation;
-			return o;
-		}
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
+			Prefab.Clone(original, t => { t.position = position; t.rotation = rotation; });
 		public static T Instantiate<T>(T original) where T : Object => (T)Prefab.Clone(original);
 		public static void Destroy(Object obj, float t = 0) { if (obj != null) EngineHost.QueueDestroy(obj, t); }
 		public static void DestroyImmediate(Object obj) { if (obj != null) EngineHost.DestroyNow(obj); }
@@ -64,19 +59,15 @@ namespace UnityEngine
 			{
 				if (_enabled == value) return;
 				_enabled = value;
-				if (this is MonoBehaviour m && _gameObject != null && _gameObject.activeInHierarchy) EngineHost.SetEnabled(m, value);
+				if (this is MonoBehaviour m && m._awoken && _gameObject.activeInHierarchy) EngineHost.SetEnabled(m, value);
 			}
 		}
-		public bool isActiveAndEnabled => _enabled && _gameObject != null && _gameObject.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool _awoken, _started, _onEnabled;
 		public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartCoroutine(this, routine);
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
-		public void StopAllCoroutines() => EngineHost.StopCoroutines(this);
-		public static void print(object message) => Debug.Log(message);
 	}
 
 	public sealed class Coroutine

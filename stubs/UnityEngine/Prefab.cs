@@ -60,7 +60,8 @@ namespace UnityEngine
 			if (_types.TryGetValue(n, out Type t)) return t;
 			Type[] all = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException x) { return x.Types.Where(y => y != null); } })
 				.Where(y => typeof(Component).IsAssignableFrom(y) && (y.FullName == n || y.Name == n)).ToArray();
-			t = all.FirstOrDefault(y => y.FullName == n) ?? all.FirstOrDefault() ?? throw new ArgumentException("Prefab: no component type " + n);
+			t = all.FirstOrDefault(y => y.FullName == n) ?? (all.Length == 1 ? all[0]
+				: throw new ArgumentException($"Prefab: component type {n} is {(all.Length == 0 ? "unknown" : "ambiguous, use the full name")}"));
 			return _types[n] = t;
 		}
 
@@ -140,18 +141,20 @@ namespace UnityEngine
 			return t.IsAssignableFrom(tr.GetType()) ? tr : tr.gameObject.GetComponent(t);
 		}
 
-		public static Object Clone(Object original)
+		// A deep copy of a GameObject (or of a component's object); place runs before Awake.
+		public static Object Clone(Object original, Action<Transform> place = null)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-			if (original is Component c) { CloneObject(c.gameObject, map); return map[c]; }
-			return original is GameObject g ? CloneObject(g, map) : original.Copy();
+			if (original is Component c) { CloneObject(c.gameObject, map, place); return map[c]; }
+			return original is GameObject g ? CloneObject(g, map, place) : original.Copy();
 		}
 
-		static GameObject CloneObject(GameObject src, Dictionary<Object, Object> map)
+		static GameObject CloneObject(GameObject src, Dictionary<Object, Object> map, Action<Transform> place)
 		{
 			GameObject copy = CloneTree(src, map);
 			copy.name = src.name + "(Clone)";
+			place?.Invoke(copy.transform);
 			foreach (KeyValuePair<Object, Object> kv in map)
 				if (kv.Key is Component from && !(from is Transform)) CopyFields(from, (Component)kv.Value, map);
 			EngineHost.ActiveChanged(copy, false);
@@ -166,7 +169,6 @@ namespace UnityEngine
 			Transform st = src.transform, t = g.transform;
 			map[st] = t;
 			t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;
-			if (st is RectTransform sr) ((RectTransform)t).CopyFrom(sr);
 			foreach (Component c in src._components)
 				if (!(c is Transform))
 				{
@@ -189,9 +191,13 @@ namespace UnityEngine
 			if (from is Behaviour b) ((Behaviour)to).SetEnabledQuiet(b.enabled);
 			for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(Inst | BindingFlags.DeclaredOnly))
-					if (!f.IsInitOnly && !f.IsNotSerialized && !typeof(Delegate).IsAssignableFrom(f.FieldType)
-						&& (f.IsPublic || f.IsDefined(typeof(SerializeField)) || t.Namespace?.StartsWith("UnityEngine") == true || from._setFields?.Contains(f.Name) == true))
-						f.SetValue(to, CloneValue(f.GetValue(from), map));
+				{
+					object v = f.GetValue(from);
+					bool set = from._setFields?.Contains(f.Name) == true, plain = v == null || v is Object || v is string || v is IList || v.GetType().IsSerializable;
+					if (set || !f.IsInitOnly && !f.IsNotSerialized && !(v is Delegate) && plain
+						&& (f.IsPublic || f.IsDefined(typeof(SerializeField)) || t.Namespace?.StartsWith("UnityEngine") == true))
+						f.SetValue(to, CloneValue(v, map));
+				}
 		}
 
 		static object CloneValue(object v, Dictionary<Object, Object> map)

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public class Material : Object
 	{
-		public Color color = Color.white;
 		public Material() { name = "Sprites-Default"; }
 	}
 
@@ -60,9 +59,9 @@ namespace UnityEngine
 		public struct ShapeModule { public Vector3 box { get; set; } }
 		public ShapeModule shape;
 		public bool isPlaying { get; private set; }
-		public int particleCount { get; private set; }
-		public void Play() { isPlaying = true; particleCount = 1; }
+		public bool hasParticles { get; private set; }
+		public void Play() => isPlaying = hasParticles = true;
 		public void Stop() => isPlaying = false;
-		public void Clear() => particleCount = 0;
+		public void Clear() => hasParticles = false;
 	}
 }

@@ -43,13 +43,15 @@ namespace UnityEngine
 		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
 		internal static void Reset() => _cache.Clear();
 
-		// Every asset a path holds: a prefab, a texture with its sprite frames, a clip or a text asset.
+		// Every asset a path holds: a prefab, the sprite frames of a sheet, a clip or a text asset.
 		static Object[] LoadFile(string path)
 		{
 			if (_cache.TryGetValue(path, out Object[] found)) return found;
 			string b = Path.Combine(Root, path), name = Path.GetFileName(path);
 			Object[] r = Array.Empty<Object>();
-			if (File.Exists(b + ".prefab")) r = new Object[] { Prefab.Load(name, File.ReadAllText(b + ".prefab")) };
+			if (File.Exists(b + ".prefab"))
+				try { r = new Object[] { Prefab.Load(name, File.ReadAllText(b + ".prefab")) }; }
+				catch (Exception e) { throw new Exception($"Resources: {path}.prefab: {e.Message}", e); }
 			else if (File.Exists(b + ".png")) r = Sheet(name, File.ReadAllBytes(b + ".png"));
 			else if (File.Exists(b + ".wav")) r = new Object[] { new AudioClip { name = name } };
 			else foreach (string e in _text)
@@ -75,11 +77,9 @@ namespace UnityEngine
 				if (j.TryGetProperty("height", out v)) h = v.GetInt32();
 				if (j.TryGetProperty("frames", out v)) frames = v.GetInt32();
 			}
-			Texture2D tex = new Texture2D { name = name, width = w, height = h * frames };
-			List<Object> all = new List<Object> { tex };
-			for (int i = 0; i < frames; i++)
-				all.Add(new Sprite { name = frames == 1 ? name : name + "_" + i, texture = tex, rect = new Rect(0, i * h, w, h) });
-			return all.ToArray();
+			Object[] all = new Object[frames];
+			for (int i = 0; i < frames; i++) all[i] = new Sprite { name = frames == 1 ? name : name + "_" + i, rect = new Rect(0, i * h, w, h) };
+			return all;
 		}
 	}
 

@@ -14,12 +14,13 @@ namespace UnityEngine.SceneManagement
 
 	public static class SceneManager
 	{
-		internal static readonly List<Scene> _scenes = new List<Scene> { new Scene { name = "Main", buildIndex = 0 } };
-		static Scene _active = _scenes[0];
+		internal static readonly List<Scene> _scenes = new List<Scene>();
+		static Scene _active;
+		static SceneManager() => Reset();
+		internal static void Reset() { _scenes.Clear(); Add(new Scene { name = "Main", buildIndex = 0 }, LoadSceneMode.Single); }
 
 		public static int sceneCount => _scenes.Count;
 		public static Scene GetSceneAt(int index) => _scenes[index];
-		public static Scene GetActiveScene() => _active;
 		public static bool SetActiveScene(Scene scene) { if (!scene.isLoaded) return false; _active = scene; return true; }
 
 		public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => Add(new Scene { name = sceneName, buildIndex = -1 }, mode);

@@ -5,11 +5,7 @@ using UnityEngine.Events;
 
 namespace UnityEngine
 {
-	public class RectTransform : Transform
-	{
-		public Vector2 anchoredPosition, sizeDelta = new Vector2(100, 100);
-		internal void CopyFrom(RectTransform r) { anchoredPosition = r.anchoredPosition; sizeDelta = r.sizeDelta; }
-	}
+	public class RectTransform : Transform { }
 }
 
 namespace UnityEngine.Events
@@ -29,7 +25,6 @@ namespace UnityEngine.Events
 		public List<PersistentCall> calls = new List<PersistentCall>();
 		[NonSerialized] List<Action> _listeners = new List<Action>();
 		public void AddListener(Action call) => (_listeners ??= new List<Action>()).Add(call);
-		public void RemoveListener(Action call) => _listeners?.Remove(call);
 		public void Invoke()
 		{
 			foreach (PersistentCall c in calls)
@@ -56,10 +51,7 @@ namespace UnityEngine.UI
 		public Sprite sprite;
 	}
 
-	public class Selectable : Behaviour
-	{
-		public bool interactable = true;
-	}
+	public class Selectable : Behaviour { }
 
 	public class Button : Selectable
 	{
