@@ -209,7 +209,7 @@ public class SpineAnimatedButton : SpineAnimatedElement {
 	//
 	
 	private void _onEventInput( INPUT_TYPE pInput, INPUT_PHASE pPhase, WMPointer pPointer ) {
-		if(pInput != INPUT_TYPE.MOUSE) return;
+		if(pInput != INPUT_TYPE.MOUSE) { return; }
 		Vector3 point = _camera.ScreenToWorldPoint(pPointer.currentPos.vector3);
 
 		// Pointer Y is flipped into element space; _depthTest flips it back for the physics ray.

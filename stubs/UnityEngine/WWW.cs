@@ -18,10 +18,12 @@ namespace UnityEngine
 			_task = Fetch(pUrl);
 		}
 
-		public bool isDone => _task.IsCompleted;
-		public byte[] bytes => isDone && _task.IsCompletedSuccessfully ? _task.Result : Array.Empty<byte>();
+		// Game time, not wall time: a request is done at the first poll, which waits for the answer
+		// (at most 10 s; the hosts are on this machine).
+		public bool isDone => ((IAsyncResult)_task).AsyncWaitHandle.WaitOne(10000);
+		public byte[] bytes => _task.IsCompletedSuccessfully ? _task.Result : Array.Empty<byte>();
 		public string text => System.Text.Encoding.UTF8.GetString(bytes);
-		public string error => !isDone || _task.IsCompletedSuccessfully ? null : (_task.Exception.InnerException ?? _task.Exception).Message;
+		public string error => !_task.IsCompleted || _task.IsCompletedSuccessfully ? null : (_task.Exception.InnerException ?? _task.Exception).Message;
 		public void Dispose() { }
 
 		static async Task<byte[]> Fetch(string pUrl)

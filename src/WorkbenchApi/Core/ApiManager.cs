@@ -153,7 +153,7 @@ namespace WorkbenchApi.Core
 			// Runs after the bridge is created, since StartHardware returns early while it is
 			// null.
 			StartHardware();
-
+			if (startTestApp) { StartTestApp(); }
 		}
 
 		/// <summary>
@@ -279,6 +279,8 @@ namespace WorkbenchApi.Core
 
 		#region Test UI
 		public Text textConnected;
+		// Set in the test app's scene, which runs the Bluetooth test app instead of the game.
+		public bool startTestApp;
 
 		#endregion
 	}
