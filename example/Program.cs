@@ -177,14 +177,17 @@ public static class Program
 			TMPro.TextMeshPro vTmp = o.GetComponent<TMPro.TextMeshPro>();
 			Text vText = o.GetComponent<Text>();
 			if (vTmp != null) vWhat = "text \"" + vTmp.text + "\"";
-			else if (vText != null) vWhat = "text \"" + vText.text + "\"";
+			else if (vText != null && vText.enabled) vWhat = "text \"" + vText.text + "\"";
 			else if (vSkeleton != null && vSkeleton.state != null)
 			{
 				Spine.TrackEntry vEntry = vSkeleton.state.GetCurrent(0);
 				vWhat = "spine " + (vEntry != null ? vEntry.Animation.Name : "-");
 			}
 			else if (o.GetComponent<SpriteRenderer>() != null) vWhat = "sprite";
-			if (vWhat == null) continue;
+			Renderer vRenderer = o.GetComponent<Renderer>();
+			if (vWhat == null || (vRenderer != null && !vRenderer.enabled)) continue;
+			Collider vCollider = o.GetComponent<Collider>();
+			if (vCollider != null && vCollider.enabled) vWhat += " [tap]";
 			Vector3 p = _uiCamera.WorldToScreenPoint(o.transform.position);
 			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "  {0} ({1:0},{2:0}) {3}", o.name, p.x, p.y, vWhat));
 		}

@@ -34,13 +34,15 @@ namespace UnityEngine
 			if (e.TryGetProperty("active", out JsonElement v)) g.SetActive(v.GetBoolean());
 			if (e.TryGetProperty("layer", out v)) g.layer = v.GetInt32();
 			if (Str(e, "tag") is string tag) g.tag = tag;
+			HashSet<Component> listed = new HashSet<Component>();
 			if (e.TryGetProperty("components", out v))
 				foreach (JsonElement c in v.EnumerateArray())
 				{
 					Type t = FindType(Str(c, "type"));
 					if (t == typeof(RectTransform) && !(g.transform is RectTransform)) g.UseTransform(new RectTransform());
-					Component comp = g.GetComponent(t);
-					if (comp == null || !(comp is Transform)) comp = g.AddComponent(t);
+					// One listed entry a component; one that RequireComponent already added is reused.
+					Component comp = g._components.Find(x => t.IsInstanceOfType(x) && !listed.Contains(x)) ?? g.AddComponent(t);
+					listed.Add(comp);
 					GameObject r = root;
 					fields.Add(() => SetFields(comp, c, r));
 				}

@@ -60,15 +60,17 @@ namespace UnityEngine
 			return r;
 		}
 
-		// An empty file is one 100x100 frame; a real PNG is one frame of its size; a JSON text
+		// An empty file is one blank frame of 100x100 pixels at 1 pixel per unit (100x100 world units
+		// on the game's stage of about 1000x560 units); a real PNG is one frame of its size; a JSON text
 		// {"width":W,"height":H,"frames":N} describes a sheet of N frames named NAME_0.. NAME_N-1.
 		static Object[] Sheet(string name, byte[] data)
 		{
-			int w = 100, h = 100, frames = 1;
+			int w = 100, h = 100, frames = 1, ppu = 1;
 			if (data.Length >= 24 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
 			{
 				w = data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19];
 				h = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
+				ppu = 100;
 			}
 			else if (data.Length > 0)
 			{
@@ -78,7 +80,7 @@ namespace UnityEngine
 				if (j.TryGetProperty("frames", out v)) frames = v.GetInt32();
 			}
 			Object[] all = new Object[frames];
-			for (int i = 0; i < frames; i++) all[i] = new Sprite { name = frames == 1 ? name : name + "_" + i, rect = new Rect(0, i * h, w, h) };
+			for (int i = 0; i < frames; i++) all[i] = new Sprite { name = frames == 1 ? name : name + "_" + i, rect = new Rect(0, i * h, w, h), pixelsPerUnit = ppu };
 			return all;
 		}
 	}
