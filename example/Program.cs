@@ -1,6 +1,6 @@
 // The start: builds the scene the game expects (what the Unity player loads from its scene), runs
 // frames through the Unity stand-in at a fixed step in game time and reads commands, one a line:
-//   wait SECONDS | tap X Y | drag X1 Y1 X2 Y2 | click NAME | key KEY | look
+//   wait SECONDS | tap X Y | drag X1 Y1 X2 Y2 | click NAME | type NAME TEXT | key KEY | look
 //   tool ToolId on|off | chassis on|off | part VehiclePartId on|off | device on|off
 //   ble STATE | firmware VERSION | failupdate on|off | quit
 // Screen coordinates are pixels from the bottom left of a 1920x1080 screen. `--testapp` starts the
@@ -103,6 +103,7 @@ public static class Program
 				case "tap": Tap(F(a[1]), F(a[2])); break;
 				case "drag": Drag(F(a[1]), F(a[2]), F(a[3]), F(a[4])); break;
 				case "click": Click(a[1]); break;
+				case "type": TypeText(a[1], string.Join(" ", a, 2, a.Length - 2)); break;
 				case "key":
 					KeyCode vKey = (KeyCode)Enum.Parse(typeof(KeyCode), a[1], true);
 					Input.SetKey(vKey, true); Step(); Input.SetKey(vKey, false); Step();
@@ -166,7 +167,17 @@ public static class Program
 		Console.WriteLine("nothing to click named " + pName);
 	}
 
-	/// <summary>Lists what is on screen: each active object with a sprite, skeleton or text.</summary>
+	/// <summary>Types the text into the visible input field of that name (uGUI InputField).</summary>
+	public static void TypeText(string pName, string pText)
+	{
+		InputField vField = EngineHost.AllGameObjects().Where(o => o.activeInHierarchy && o.name == pName)
+			.Select(o => o.GetComponent<InputField>()).FirstOrDefault(f => f != null);
+		if (vField == null) { Console.WriteLine("nothing to type into named " + pName); return; }
+		vField.text = pText;
+		Step();
+	}
+
+	/// <summary>Lists what is on screen: each active object with a sprite, skeleton, text or toggle.</summary>
 	public static void Look()
 	{
 		foreach (GameObject o in EngineHost.AllGameObjects())
@@ -176,6 +187,7 @@ public static class Program
 			Spine.Unity.SkeletonAnimation vSkeleton = o.GetComponent<Spine.Unity.SkeletonAnimation>();
 			TMPro.TextMeshPro vTmp = o.GetComponent<TMPro.TextMeshPro>();
 			Text vText = o.GetComponent<Text>();
+			Toggle vToggle = o.GetComponent<Toggle>();
 			if (vTmp != null) vWhat = "text \"" + vTmp.text + "\"";
 			else if (vText != null && vText.enabled) vWhat = "text \"" + vText.text + "\"";
 			else if (vSkeleton != null && vSkeleton.state != null)
@@ -184,8 +196,12 @@ public static class Program
 				vWhat = "spine " + (vEntry != null ? vEntry.Animation.Name : "-");
 			}
 			else if (o.GetComponent<SpriteRenderer>() != null) vWhat = "sprite";
+			else if (vToggle != null) vWhat = "toggle " + (vToggle.isOn ? "on" : "off");
 			Renderer vRenderer = o.GetComponent<Renderer>();
 			if (vWhat == null || (vRenderer != null && !vRenderer.enabled)) continue;
+			// Fully transparent sprites and texts are not seen.
+			SpriteRenderer vSprite = o.GetComponent<SpriteRenderer>();
+			if ((vTmp != null && vTmp.color.a <= 0) || (vTmp == null && vSprite != null && vSprite.color.a <= 0)) continue;
 			Collider vCollider = o.GetComponent<Collider>();
 			if (vCollider != null && vCollider.enabled) vWhat += " [tap]";
 			Vector3 p = _uiCamera.WorldToScreenPoint(o.transform.position);

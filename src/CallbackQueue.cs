@@ -31,7 +31,7 @@ public class CallbackQueue
         _callbacks.Add(pCallback);
         _delays.Add(pDelay);
 
-        if (_progressIndex == 0)
+        if (_callbacks.Count == 1)
         {
             _setDelay(pDelay);
         }

@@ -63,6 +63,14 @@ public class InputActions : PlayerActionSet
             action.AddDefaultBinding(InputControlType.Action2);
         });
 
+        _addAction(INPUT_TYPE.DEBUG_SIMULATOR, false, true, delegate(PlayerAction action) {
+            action.AddDefaultBinding (Key.F1);
+        });
+
+        _addAction(INPUT_TYPE.DEBUG_STICKERBOARD, false, true, delegate(PlayerAction action) {
+            action.AddDefaultBinding (Key.F2);
+        });
+
         // Must run after the four direction actions exist, since it reads them straight from
         // _actions and throws if any is missing.
         move = CreateTwoAxisPlayerAction (_actions [INPUT_TYPE.PLAYER_LEFT].action, _actions [INPUT_TYPE.PLAYER_RIGHT].action, _actions [INPUT_TYPE.PLAYER_UP].action, _actions [INPUT_TYPE.PLAYER_DOWN].action);

@@ -738,5 +738,8 @@ public class Main : MonoBehaviour {
 	
 	
 	private void _onEventInput(INPUT_TYPE pInput, INPUT_PHASE pPhase, WMPointer pPointer) {
+		if(pInput == INPUT_TYPE.DEBUG_SIMULATOR && pPhase == INPUT_PHASE.DOWN) {
+			ConstantsEvent.dispatchFlowEvent(FLOW.SIMULATOR_USERS_OPEN);
+		}
 	}
 }

@@ -125,10 +125,13 @@ public class SimulatorController
 
     public static void startSimulatorHeartbeat()
     {
+        _heartbeatStarted = true;
+        getUserData().done(_onHeartbeatStartUserDataDone);
     }
 
     public static void stopSimulatorHeartbeat()
     {
+        _heartbeatStarted = false;
     }
 
     /// <summary>

@@ -57,14 +57,15 @@ public abstract class VOClue : Clue
 	}
 
 	/// <summary>
-	/// Clearing both timers stops any pending tool or silhouette hide, and the clue is made visible
-	/// again.
+	/// Clearing both timers and the clue callback stops any pending tool or silhouette hide, or a
+	/// stopped hint's next step, and the clue is made visible again.
 	/// </summary>
 	public override void stop()
 	{
 		stopVO();
 		_showToolTimer = 0f;
 		_showSilhouetteTimer = 0f;
+		_clueCallback = null;
 
 		visible = true;
 	}

@@ -410,7 +410,7 @@ public class WorldFreePlay : WorldMode
 				_tween.tween (_workbenchTray, .6f, new Dictionary<string, float> { { "y", _TOOL_TRAY_OUT_Y } });
 				_tween.tween (_vehicleBG, .5f, new Dictionary<string, float> { { "alpha", 1 } });
 				//Move the vehicle in
-				_tween.tween (_vehicle, .6f, new Dictionary<string, float> { { "x", VEHICLE_IN_X } }).onComplete(() => (_script as ScriptFreePlayBranchingStart).handleCachedChassisEvent());		
+				_tween.tween (_vehicle, .6f, new Dictionary<string, float> { { "x", VEHICLE_IN_X } }).onComplete(() => (_script as ScriptFreePlayBranchingStart)?.handleCachedChassisEvent());		
 				break;
 		}
 

@@ -69,7 +69,12 @@ namespace generalplus.com.blespeechplugin
 		/// <summary>The user grants the permission asked for.</summary>
 		public void _RequestPermission(int pPermission) { if (Workbench.bleState == 3) Workbench.bleState = 5; }
 
-		public void _GetFirmwareVersion() { if (_connected) Send("OnFirmwareVersion", Workbench.firmwareVersion); }
+		public void _GetFirmwareVersion()
+		{
+			if (!_connected) return;
+			Debug.Log("[Workbench] reports firmware version " + Workbench.firmwareVersion);
+			Send("OnFirmwareVersion", Workbench.firmwareVersion);
+		}
 
 		/// <summary>The firmware image is text whose first line is the version it installs.</summary>
 		public void _UpdateFirmware(byte[] pImage)

@@ -10,7 +10,7 @@ namespace InControl
 		None = 0,
 		A = KeyCode.A, D = KeyCode.D, S = KeyCode.S, W = KeyCode.W,
 		LeftArrow = KeyCode.LeftArrow, RightArrow = KeyCode.RightArrow, UpArrow = KeyCode.UpArrow, DownArrow = KeyCode.DownArrow,
-		Escape = KeyCode.Escape, Return = KeyCode.Return, Space = KeyCode.Space, PadEnter = KeyCode.KeypadEnter
+		Escape = KeyCode.Escape, Return = KeyCode.Return, Space = KeyCode.Space, PadEnter = KeyCode.KeypadEnter, F1 = KeyCode.F1, F2 = KeyCode.F2
 	}
 
 	// Buttons in UnityEngine.Input order, after None.

@@ -81,7 +81,7 @@ namespace UnityEngine
 				_methods[(t, method + (arg != null))] = mi;
 			}
 			if (mi == null) return false;
-			try { mi.Invoke(m, mi.GetParameters().Length == 0 ? null : new[] { arg }); }
+			try { if (mi.Invoke(m, mi.GetParameters().Length == 0 ? null : new[] { arg }) is IEnumerator e) StartCoroutine(m, e); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			return true;
 		}
