@@ -197,6 +197,7 @@ public static class Program
 			}
 			else if (o.GetComponent<SpriteRenderer>() != null) vWhat = "sprite";
 			else if (vToggle != null) vWhat = "toggle " + (vToggle.isOn ? "on" : "off");
+			else if (o.GetComponent<ParticleSystem>() is ParticleSystem vParticles && vParticles.isPlaying) vWhat = "particles";
 			Renderer vRenderer = o.GetComponent<Renderer>();
 			if (vWhat == null || (vRenderer != null && !vRenderer.enabled)) continue;
 			// Fully transparent sprites and texts are not seen.

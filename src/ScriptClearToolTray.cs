@@ -78,8 +78,9 @@ public class ScriptClearToolTray : Script
 	private void _checkTools()
 	{
 		if (!ToyManager.instance.hasAnyToolState()) {
-			// Stops the prompt mid-playback once the tray is clear.
+			// Stops the prompt mid-playback, and its repeat due this frame, once the tray is clear.
 			SoltaRa.instance.sound.stopAllClips();
+			_voTimer = 0.0f;
 			setScriptComplete();
 		} else {
 			_checkTimer = _CHECK_TIME;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 
@@ -9,6 +10,8 @@ using System.IO;
 public sealed class GamePlay : IDisposable
 {
 	public readonly string saveFolder = Path.Combine(Path.GetTempPath(), "workbench-test-" + Guid.NewGuid().ToString("N"));
+	/// <summary>More settings for the game, e.g. WWW_HOST_MAP.</summary>
+	public readonly Dictionary<string, string> environment = new Dictionary<string, string>();
 
 	public string Play(string pCommands, params string[] pArgs)
 	{
@@ -17,6 +20,7 @@ public sealed class GamePlay : IDisposable
 		vInfo.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Example.dll"));
 		foreach (string vArg in pArgs) vInfo.ArgumentList.Add(vArg);
 		vInfo.Environment["UNITY_PERSISTENT_DATA_PATH"] = saveFolder;
+		foreach (KeyValuePair<string, string> vSetting in environment) vInfo.Environment[vSetting.Key] = vSetting.Value;
 		using Process vProcess = Process.Start(vInfo);
 		System.Threading.Tasks.Task<string> vErr = vProcess.StandardError.ReadToEndAsync();
 		vProcess.StandardInput.Write(pCommands.Replace(" | ", "\n") + "\nquit\n");
