@@ -94,6 +94,7 @@ public class ScreenSplash: ScreenBase
 		_muteBtn = _topBar.addElement<ButtonMusicToggle>(new ButtonMusicToggle(_tween, _camera, _clearButtonInput,
 			Manifest.Sprite.mute_off_btn, Manifest.Sprite.mute_on_btn, ConstantsApp.STAGE_WIDTH/2.5f, 35, -1));
 		_muteBtn.scale = 0;
+		(_muteBtn as ButtonMusicToggle).refreshIcon();
 		
 		_topBar.render();
 		

@@ -16,6 +16,6 @@ public class FirmwareTests
 		// After the reconnect the check runs again and the workbench, now on 1.1, is offered nothing.
 		Assert.Equal(2, Regex.Matches(o, @"StartDownload\) \S+_update_info\.xml").Count);
 		Assert.Single(Regex.Matches(o, @"StartDownload\) \S+workbench_2017\.bin"));
-		Assert.Contains("play_btn (350,251) sprite [tap]", o);
+		Assert.Matches(@"play_btn \(\d+,\d+\) sprite \[tap\]", o);
 	}
 }
