@@ -5,7 +5,8 @@ using Xunit;
 /// <summary>
 /// The sticker board after Tool Trivia rounds, the trophy it earns, the trophy room and the HUD's
 /// buttons, from the start. A round is answered without reading it: the nine tools go in and out in
-/// turn, each wrong one counts as a miss and the third miss moves on, so every round ends.
+/// turn, quicker than a question's voice-over, so a guess lands as each question is asked; a wrong
+/// one counts as a miss and the third miss moves on, so every round ends.
 /// </summary>
 public class StickerTests
 {
@@ -62,23 +63,25 @@ public class StickerTests
 	}
 
 	[Fact]
-	public void TheHudMutesTheMusicOpensTheTrophyRoomGoesHomeAndSkipsTheBlueprintIntro()
+	public void TheMuteButtonsShowTheMusicStateAndTheHudOpensTheTrophyRoomGoesHomeAndSkipsTheBlueprintIntro()
 	{
 		using GamePlay g = new GamePlay();
-		string o = g.Play(_FIRST_START + " | tap 1595 945 | wait 1 | look | tap 1595 945 | wait 1 | look | click trophy_btn | wait 8 | look | click home_btn | wait 6 | look"
+		string o = g.Play(_FIRST_START.Replace("click play_btn", "look | click play_btn") + " | tap 1595 945 | wait 1 | look | tap 1595 945 | wait 1 | look | click trophy_btn | wait 8 | look | click home_btn | wait 6 | look"
 			+ " | tap 700 704 | wait 8 | tap 700 675 | wait 6 | click ltsb_fastforward | wait 3 | look | click home_btn | wait 6 | look");
 		string[] vLooks = Looks(o);
-		Assert.Contains("mute_on_btn (1595,945) sprite", vLooks[0]);
-		Assert.DoesNotContain("mute_off_btn", vLooks[0]);
-		Assert.Contains("mute_off_btn (1595,945) sprite", vLooks[1]);
-		Assert.Contains("garage_bg (960,540) sprite", vLooks[2]);
-		Assert.Equal(4, Count(vLooks[3], @"MenuButton\(Clone\) .* \[tap\]"));
+		Assert.Contains("mute_off_btn (1728,974) sprite", vLooks[0]);
+		Assert.DoesNotContain("mute_on_btn", vLooks[0]);
+		Assert.Contains("mute_on_btn (1595,945) sprite", vLooks[1]);
+		Assert.DoesNotContain("mute_off_btn", vLooks[1]);
+		Assert.Contains("mute_off_btn (1595,945) sprite", vLooks[2]);
+		Assert.Contains("garage_bg (960,540) sprite", vLooks[3]);
+		Assert.Equal(4, Count(vLooks[4], @"MenuButton\(Clone\) .* \[tap\]"));
 		string vSkip = After(o, "click ltsb_fastforward");
 		Assert.StartsWith("> click ltsb_fastforward\n[Sound] SFX_APP_01\n", vSkip);
 		Assert.Contains("Building Script: ScriptBlueprintsRaceCar", vSkip);
 		Assert.DoesNotContain("_handleAnimationComplete) VO_106", vSkip);
-		Assert.DoesNotContain("ltsb_fastforward", vLooks[4]);
-		Assert.Equal(4, Count(vLooks[5], @"MenuButton\(Clone\) .* \[tap\]"));
+		Assert.DoesNotContain("ltsb_fastforward", vLooks[5]);
+		Assert.Equal(4, Count(vLooks[6], @"MenuButton\(Clone\) .* \[tap\]"));
 	}
 
 	[Fact]
