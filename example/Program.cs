@@ -148,11 +148,11 @@ public static class Program
 		Input.SetMouseButton(0, false); Step();
 	}
 
-	/// <summary>Taps the centre of the visible object of that name that has a collider.</summary>
+	/// <summary>Taps the centre of the visible object of that name (or Spine skin) that has a collider.</summary>
 	public static void Click(string pName)
 	{
 		Collider vHit = EngineHost.AllGameObjects()
-			.Where(o => o.activeInHierarchy && o.name == pName)
+			.Where(o => o.activeInHierarchy && (o.name == pName || SkinOf(o) == pName))
 			.Select(o => o.GetComponentInChildren<Collider>())
 			.FirstOrDefault(c => c != null && c.enabled);
 		if (vHit != null)
@@ -177,6 +177,13 @@ public static class Program
 		Step();
 	}
 
+	private static string SkinOf(GameObject o)
+	{
+		Spine.Unity.SkeletonAnimation vSkeleton = o.GetComponent<Spine.Unity.SkeletonAnimation>();
+		Spine.Skin vSkin = vSkeleton == null || vSkeleton.skeleton == null ? null : vSkeleton.skeleton.Skin;
+		return vSkin == null ? null : vSkin.Name;
+	}
+
 	/// <summary>Lists what is on screen: each active object with a sprite, skeleton, text or toggle.</summary>
 	public static void Look()
 	{
@@ -194,6 +201,8 @@ public static class Program
 			{
 				Spine.TrackEntry vEntry = vSkeleton.state.GetCurrent(0);
 				vWhat = "spine " + (vEntry != null ? vEntry.Animation.Name : "-");
+				string vSkin = SkinOf(o);
+				if (vSkin != null && vSkin != "default") vWhat += " skin " + vSkin;
 			}
 			else if (o.GetComponent<SpriteRenderer>() != null) vWhat = "sprite";
 			else if (vToggle != null) vWhat = "toggle " + (vToggle.isOn ? "on" : "off");

@@ -13,6 +13,7 @@ namespace Spine
 
 		public Skeleton(SkeletonData data) { this.data = data; }
 
+		public Skin Skin => skin;
 		public bool FlipX { get; set; }
 		public bool FlipY { get; set; }
 

@@ -5,5 +5,6 @@ namespace Spine
 	{
 		internal readonly string name;
 		public Skin(string name) { this.name = name; }
+		public string Name => name;
 	}
 }

@@ -7,16 +7,7 @@ namespace UnityEngine
 	{
 		public bool enabled = true, isTrigger;
 		internal virtual Bounds LocalBox => default;
-		public Bounds bounds
-		{
-			get
-			{
-				Bounds l = LocalBox, w = new Bounds(transform.TransformPoint(l.min), Vector3.zero);
-				for (int i = 1; i < 8; i++)
-					w.Encapsulate(new Bounds(transform.TransformPoint(new Vector3((i & 1) == 0 ? l.min.x : l.max.x, (i & 2) == 0 ? l.min.y : l.max.y, (i & 4) == 0 ? l.min.z : l.max.z)), Vector3.zero));
-				return w;
-			}
-		}
+		public Bounds bounds => transform.WorldBounds(LocalBox);
 	}
 
 	public class BoxCollider : Collider

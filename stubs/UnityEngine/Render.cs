@@ -23,16 +23,7 @@ namespace UnityEngine
 			set { if (!_layers.Contains(value)) _layers.Add(value); sortingLayerID = _layers.IndexOf(value); }
 		}
 		protected virtual Bounds LocalBox => localBounds;
-		public Bounds bounds
-		{
-			get
-			{
-				Bounds l = LocalBox, w = new Bounds(transform.TransformPoint(l.min), Vector3.zero);
-				for (int i = 1; i < 8; i++)
-					w.Encapsulate(new Bounds(transform.TransformPoint(new Vector3((i & 1) == 0 ? l.min.x : l.max.x, (i & 2) == 0 ? l.min.y : l.max.y, (i & 4) == 0 ? l.min.z : l.max.z)), Vector3.zero));
-				return w;
-			}
-		}
+		public Bounds bounds => transform.WorldBounds(LocalBox);
 		public bool isVisible => enabled && gameObject.activeInHierarchy && LocalBox.size != Vector3.zero && Camera.Sees(this);
 	}
 

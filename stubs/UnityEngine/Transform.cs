@@ -50,6 +50,15 @@ namespace UnityEngine
 		public Vector3 up => rotation * Vector3.up;
 		public Vector3 right => rotation * Vector3.right;
 
+		// The world box around a local box's eight corners.
+		internal Bounds WorldBounds(Bounds l)
+		{
+			Bounds w = new Bounds(TransformPoint(l.min), Vector3.zero);
+			for (int i = 1; i < 8; i++)
+				w.Encapsulate(new Bounds(TransformPoint(new Vector3((i & 1) == 0 ? l.min.x : l.max.x, (i & 2) == 0 ? l.min.y : l.max.y, (i & 4) == 0 ? l.min.z : l.max.z)), Vector3.zero));
+			return w;
+		}
+
 		public Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 v = localRotation * Vector3.Scale(localScale, p) + localPosition;
