@@ -14,10 +14,6 @@ namespace Spine
 
 		public Event(float time, EventData data) { this.time = time; this.data = data; }
 
-		public int Int { get; set; }
-		public float Float { get; set; }
-		public string String { get; set; }
-
 		public override string ToString() => data.name;
 	}
 }

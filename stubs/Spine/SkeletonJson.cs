@@ -1,4 +1,4 @@
-// Stand-in for the Spine runtime (Spine): reads the skeleton placeholder JSON ({"skins":[..],"animations":{"Name":{"duration":s,"events":[{"name","time","int","float","string"}]}}}).
+// Stand-in for the Spine runtime (Spine): reads the skeleton placeholder JSON ({"skins":[..],"animations":{"Name":{"duration":s,"events":[{"name","time"}]}}}).
 using System.Text.Json;
 
 namespace Spine
@@ -19,12 +19,7 @@ namespace Spine
 				Animation animation = new Animation(a.Name, a.Value.TryGetProperty("duration", out JsonElement d) ? d.GetSingle() : 1f);
 				if (a.Value.TryGetProperty("events", out JsonElement events))
 					foreach (JsonElement e in events.EnumerateArray())
-						animation.events.Add(new Event(e.TryGetProperty("time", out JsonElement t) ? t.GetSingle() : 0f, new EventData(e.GetProperty("name").GetString()))
-						{
-							Int = e.TryGetProperty("int", out JsonElement i) ? i.GetInt32() : 0,
-							Float = e.TryGetProperty("float", out JsonElement f) ? f.GetSingle() : 0f,
-							String = e.TryGetProperty("string", out JsonElement str) ? str.GetString() : null
-						});
+						animation.events.Add(new Event(e.TryGetProperty("time", out JsonElement t) ? t.GetSingle() : 0f, new EventData(e.GetProperty("name").GetString())));
 				animation.events.Sort((x, y) => x.time.CompareTo(y.time));
 				data.animations[a.Name] = animation;
 			}

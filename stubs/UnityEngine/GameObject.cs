@@ -17,7 +17,6 @@ namespace UnityEngine
 		public int layer;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string pName) : this(pName, typeof(Transform)) { }
 		internal GameObject(string pName, Type transformType)
 		{
@@ -36,7 +35,6 @@ namespace UnityEngine
 		internal void SetActiveQuiet(bool value) => _activeSelf = value;
 
 		public Transform transform => _transform;
-		public GameObject gameObject => this;
 		public bool activeSelf => _activeSelf;
 		public bool activeInHierarchy => _activeSelf && (_transform.parent == null || _transform.parent.gameObject.activeInHierarchy);
 

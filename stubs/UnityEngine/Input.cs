@@ -5,7 +5,7 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0, Return = 13, Escape = 27, Space = 32, A = 97, D = 100, S = 115, W = 119,
+		Return = 13, Escape = 27, Space = 32, A = 97, D = 100, S = 115, W = 119,
 		KeypadEnter = 271, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, F1 = 282, F2 = 283,
 		Mouse0 = 323
 	}
@@ -27,7 +27,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) => _up.Contains(KeyCode.Mouse0 + button);
 		public static bool GetKey(KeyCode key) => _held.Contains(key);
 		public static bool GetKeyDown(KeyCode key) => _down.Contains(key);
-		public static bool GetKeyUp(KeyCode key) => _up.Contains(key);
 
 		internal static void EndFrame() { _down.Clear(); _up.Clear(); }
 		internal static void Reset() { EndFrame(); _held.Clear(); mousePosition = Vector3.zero; }

@@ -17,7 +17,6 @@ namespace UnityEngine
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) => !(a == b);
-		public static implicit operator bool(Object o) => o != null;
 		public override bool Equals(object o) => o is Object u ? this == u : o is null && _destroyed;
 		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name + " (" + GetType().FullName + ")";
@@ -41,11 +40,7 @@ namespace UnityEngine
 		public override string name { get => _gameObject.name; set => _gameObject.name = value; }
 		public string tag { get => _gameObject.tag; set => _gameObject.tag = value; }
 		public T GetComponent<T>() => _gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => _gameObject.GetComponent(type);
-		public T GetComponentInChildren<T>(bool includeInactive = false) => _gameObject.GetComponentInChildren<T>(includeInactive);
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _gameObject.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => _gameObject.GetComponentInParent<T>();
-		public void SendMessage(string methodName, object value = null) => _gameObject.SendMessage(methodName, value);
 	}
 
 	public class Behaviour : Component

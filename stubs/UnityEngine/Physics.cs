@@ -24,9 +24,7 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
-		public Transform transform => collider?.transform;
 	}
 
 	public struct LayerMask
@@ -63,7 +61,7 @@ namespace UnityEngine
 					}
 					if (miss || near <= 0 && b.LocalBox.Contains(o)) continue;
 					if (hitInfo.collider == null || near < hitInfo.distance)
-						hitInfo = new RaycastHit { collider = b, distance = near, point = origin + d * near };
+						hitInfo = new RaycastHit { collider = b, distance = near };
 				}
 			}
 			return hitInfo.collider != null;

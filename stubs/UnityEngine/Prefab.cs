@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): prefab JSON loading (DESIGN.md format) and Instantiate's deep clone.
+// Stand-in for the Unity engine (UnityEngine): prefab JSON loading (the .prefab files of src/Resources) and Instantiate's deep clone.
 using System;
 using System.Collections;
 using System.Collections.Generic;

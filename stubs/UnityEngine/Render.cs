@@ -36,7 +36,7 @@ namespace UnityEngine
 
 	public class MeshRenderer : Renderer { }
 
-	public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
+	public enum LightType { Directional = 1, Point = 2 }
 
 	public class Light : Behaviour
 	{

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Resources, loading the copied resource folder (see DESIGN.md).
+// Stand-in for the Unity engine (UnityEngine): Resources, loading the copied resource folder (src/Resources, see README.md).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -89,7 +89,6 @@ namespace UnityEngine
 	{
 		readonly int _frame = Time.frameCount;
 		public bool isDone => Time.frameCount > _frame;
-		public float progress => isDone ? 1 : 0;
 	}
 
 	public class ResourceRequest : AsyncOperation

@@ -23,23 +23,17 @@ namespace UnityEngine.Events
 	public class UnityEvent
 	{
 		public List<PersistentCall> calls = new List<PersistentCall>();
-		[NonSerialized] List<Action> _listeners = new List<Action>();
-		public void AddListener(Action call) => (_listeners ??= new List<Action>()).Add(call);
 		public void Invoke()
 		{
 			foreach (PersistentCall c in calls)
 				(c.target is Component k ? k.gameObject : c.target as GameObject)?.SendMessage(c.methodName, c.argument);
-			if (_listeners != null) foreach (Action a in _listeners.ToArray()) a();
 		}
 	}
 }
 
 namespace UnityEngine.UI
 {
-	public class Graphic : Behaviour
-	{
-		public Color color = Color.white;
-	}
+	public class Graphic : Behaviour { }
 
 	public class Text : Graphic
 	{

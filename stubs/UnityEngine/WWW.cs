@@ -10,11 +10,9 @@ namespace UnityEngine
 	{
 		static readonly HttpClient _http = new HttpClient();
 		readonly Task<byte[]> _task;
-		public string url { get; }
 
 		public WWW(string pUrl)
 		{
-			url = pUrl;
 			_task = Fetch(pUrl);
 		}
 
