@@ -1209,28 +1209,27 @@ public class Vehicle3D : Element
 	}
 
 	/// <summary>
-	/// Every port and bolt takes port 1's current part type as the new part type, not its own. So
-	/// after this call all ports share port 1's type, laid out for pType.
+	/// Every port and bolt keeps its own current part type, laid out for pType.
 	/// </summary>
 	public void updatePositionsOnBody(CHASSIS_ITEM pType)
 	{
 		_port1.setType(_port1.currentType, pType);
-		_port2.setType(_port1.currentType, pType);
-		_port3.setType(_port1.currentType, pType);
-		_port4.setType(_port1.currentType, pType);
-		_port5.setType(_port1.currentType, pType);
-		_port6.setType(_port1.currentType, pType);
-		_port7.setType(_port1.currentType, pType);
-		_port8.setType(_port1.currentType, pType);
-		_port9.setType(_port1.currentType, pType);
+		_port2.setType(_port2.currentType, pType);
+		_port3.setType(_port3.currentType, pType);
+		_port4.setType(_port4.currentType, pType);
+		_port5.setType(_port5.currentType, pType);
+		_port6.setType(_port6.currentType, pType);
+		_port7.setType(_port7.currentType, pType);
+		_port8.setType(_port8.currentType, pType);
+		_port9.setType(_port9.currentType, pType);
 		_port1Bolt.setType(_port1.currentType, pType);
-		_port2Bolt.setType(_port1.currentType, pType);
-		_port3Bolt.setType(_port1.currentType, pType);
-		_port4Bolt.setType(_port1.currentType, pType);
-		_port5Bolt.setType(_port1.currentType, pType);
-		_port6Bolt.setType(_port1.currentType, pType);
-		_port7Bolt.setType(_port1.currentType, pType);
-		_port8Bolt.setType(_port1.currentType, pType);
+		_port2Bolt.setType(_port2.currentType, pType);
+		_port3Bolt.setType(_port3.currentType, pType);
+		_port4Bolt.setType(_port4.currentType, pType);
+		_port5Bolt.setType(_port5.currentType, pType);
+		_port6Bolt.setType(_port6.currentType, pType);
+		_port7Bolt.setType(_port7.currentType, pType);
+		_port8Bolt.setType(_port8.currentType, pType);
 	}
 
 	/// <summary>

@@ -29,6 +29,20 @@ public class FirstRunTests
 		Assert.Contains("  play_btn", o2);
 	}
 
+	[Fact]
+	public void AWorkbenchSwitchedOffAtTheMenuShowsConnectingOverItsLockedButtonsUntilItIsBack()
+	{
+		using var g = new GamePlay();
+		string o = g.Play("wait 8 | click connecttoworkbench_btn | wait 6 | click play_btn | wait 16 | device off | wait 3 | look | device on | wait 6 | look");
+		string vOff = o.Substring(o.IndexOf("> device off"), o.IndexOf("> device on") - o.IndexOf("> device off"));
+		Assert.Contains("text \"Connecting...\"", vOff);
+		Assert.Contains("MenuButton(Clone)", vOff);
+		Assert.DoesNotMatch(@"MenuButton\(Clone\) .*\[tap\]", vOff);
+		string vOn = o.Substring(o.LastIndexOf("> look"));
+		Assert.Equal(4, Regex.Matches(vOn, @"MenuButton\(Clone\) .*\[tap\]").Count);
+		Assert.DoesNotContain("Connecting...", vOn);
+	}
+
 	/// <summary>A screen whose outro ends at its next update.</summary>
 	private class Panel : ScreenBase
 	{

@@ -41,6 +41,19 @@ public class FreePlayTests
 	}
 
 	[Fact]
+	public void CarPartsPutOnAfterTheShellKeepTheirOwnTypeForTheRaceReward()
+	{
+		using GamePlay g = new GamePlay();
+		string o = g.Play(_TO_FREE_PLAY + "chassis on | wait 2 | part CarWheelLeftFront on | wait 2 | part CarWheelRightRear on | wait 2 | part CarWheelLeftRear on"
+			+ " | wait 2 | part CarFront on | wait 2 | part CarRear on | wait 2 | part CarTopFront on | wait 2 | part CarTopRear on | wait 2 | part CarShell on"
+			+ " | wait 2 | part CarWheelRightFront on | wait 8 | chassis off | wait 3 | look");
+		string vReward = _after(o, "> chassis off");
+		Assert.Contains("[Sound] SFX_APP_05", vReward);
+		Assert.Contains("RaceCarEndReward1(Clone) (960,540) spine crowd", vReward);
+		Assert.DoesNotContain("FreeplayReward", vReward);
+	}
+
+	[Fact]
 	public void AChassisPutOnDuringASceneWhoseToolIsTakenOutMovesToTheVehicleAfter()
 	{
 		using GamePlay g = new GamePlay();

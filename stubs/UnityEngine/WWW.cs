@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient _http = new HttpClient();
 		readonly Task<byte[]> _task;
@@ -22,7 +22,6 @@ namespace UnityEngine
 		public byte[] bytes => _task.IsCompletedSuccessfully ? _task.Result : Array.Empty<byte>();
 		public string text => System.Text.Encoding.UTF8.GetString(bytes);
 		public string error => !_task.IsCompleted || _task.IsCompletedSuccessfully ? null : (_task.Exception.InnerException ?? _task.Exception).Message;
-		public void Dispose() { }
 
 		static async Task<byte[]> Fetch(string pUrl)
 		{
