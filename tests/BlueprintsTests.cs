@@ -11,8 +11,6 @@ public class BlueprintsTests
 	private const string _RACE_CAR = "wait 8 | click connecttoworkbench_btn | wait 10 | click play_btn | wait 6 | click ltsb_fastforward"
 		+ " | wait 4 | tap 700 704 | wait 10 | tap 700 675 | wait 20 | chassis on | wait 6 | part CarShell on | wait 6 | ";
 
-	private static string _after(string pOut, string pMark) { return pOut.Substring(pOut.IndexOf(pMark)); }
-
 	[Fact]
 	public void TheRaceCarIsBuiltPartByPartToItsReward()
 	{
@@ -25,13 +23,13 @@ public class BlueprintsTests
 		Assert.Contains("Building Script: ScriptBlueprintsRaceCar", o);
 		Assert.Equal(10, Regex.Matches(o, "LogEvent StepCorrect .*Racecar").Count);
 		// A bolted part waits for the tap: the screwdriver and the touch prompt show, the next step starts on the tap.
-		string vBolt = _after(o, "> part CarTopFront on");
+		string vBolt = GamePlay.After(o, "> part CarTopFront on");
 		string vBeforeTap = vBolt.Substring(0, vBolt.IndexOf("> tap"));
 		Assert.Contains("ToolExample(Clone)", vBeforeTap);
 		Assert.Contains("TouchScreenPrompt(Clone) (478,656) spine ", vBeforeTap);
 		Assert.DoesNotContain("TO CURRENT STEP", vBeforeTap);
-		Assert.StartsWith("> tap 960 540\nSET SCRIPT STATE TO CURRENT STEP", _after(vBolt, "> tap"));
-		string vReward = _after(o, "SET SCRIPT STATE TO COMPLETE");
+		Assert.StartsWith("> tap 960 540\nSET SCRIPT STATE TO CURRENT STEP", GamePlay.After(vBolt, "> tap"));
+		string vReward = GamePlay.After(o, "SET SCRIPT STATE TO COMPLETE");
 		Assert.Matches("RaceCarEndReward[123]\\(Clone\\) \\(960,540\\) spine (crowd|bg_animation)", vReward);
 		Assert.Matches("\\[Sound\\] VO_1(29|30|31)", vReward);
 		Assert.Contains("LogEvent ModeFinish {EventType=GameEvent, ModeName=Blueprints, BlueprintType=Racecar}", vReward);
@@ -45,15 +43,15 @@ public class BlueprintsTests
 		using GamePlay g = new GamePlay();
 		string o = g.Play(_RACE_CAR + "part BulldozerTopFront on | wait 4 | part CarTopFront on | wait 4"
 			+ " | part BulldozerTopFront off | wait 4 | part CarTopFront off | wait 1 | part CarTopFront on | wait 8");
-		string vWrong = _after(o, "> part BulldozerTopFront on");
+		string vWrong = GamePlay.After(o, "> part BulldozerTopFront on");
 		Assert.Contains("SET SCRIPT STATE TO WRONG STEP", vWrong);
 		Assert.Contains("[Sound] VO_158", vWrong);
 		// While the wrong part is on, the right one does nothing.
-		string vWhileWrong = _after(vWrong, "> part CarTopFront on");
+		string vWhileWrong = GamePlay.After(vWrong, "> part CarTopFront on");
 		Assert.DoesNotContain("STATE", vWhileWrong.Substring(0, vWhileWrong.IndexOf("> part BulldozerTopFront off")));
-		string vRemoved = _after(o, "> part BulldozerTopFront off");
+		string vRemoved = GamePlay.After(o, "> part BulldozerTopFront off");
 		Assert.Contains("SET SCRIPT STATE TO CURRENT STEP", vRemoved);
-		string vRight = _after(vRemoved, "> part CarTopFront on");
+		string vRight = GamePlay.After(vRemoved, "> part CarTopFront on");
 		Assert.Contains("SET SCRIPT STATE TO FINISH CURRENT STEP", vRight);
 		Assert.Contains("(_playFinishAnimation)PORT_7", vRight);
 		Assert.DoesNotContain("[Exception]", o);
@@ -65,9 +63,9 @@ public class BlueprintsTests
 		using GamePlay g = new GamePlay();
 		string o = g.Play(_RACE_CAR + "wait 8 | look | wait 90");
 		// The first hint comes 12 s after the step's voice-over, not before.
-		string vIdle = _after(o, "> part CarShell on");
+		string vIdle = GamePlay.After(o, "> part CarShell on");
 		Assert.DoesNotContain("VO_139_b", vIdle.Substring(0, vIdle.IndexOf("> look")));
-		Assert.Matches("VO_139_b[^>]*VO_114[^>]*VO_156[^>]*VO_169[^>]*VO_157[^>]*Current Location: main_menu", _after(o, "> wait 90"));
+		Assert.Matches("VO_139_b[^>]*VO_114[^>]*VO_156[^>]*VO_169[^>]*VO_157[^>]*Current Location: main_menu", GamePlay.After(o, "> wait 90"));
 		Assert.DoesNotContain("[Exception]", o);
 	}
 }

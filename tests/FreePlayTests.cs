@@ -8,8 +8,6 @@ public class FreePlayTests
 	private const string _CAR = "chassis on | wait 2 | part CarWheelRightFront on | part CarWheelLeftFront on | part CarWheelRightRear on | part CarWheelLeftRear on"
 		+ " | part CarFront on | part CarRear on | part CarTopFront on | part CarTopRear on | part CarShell on | wait 8 | ";
 
-	private static string _after(string pOut, string pMark) { return pOut.Substring(pOut.IndexOf(pMark)); }
-
 	[Fact]
 	public void AToolPutInPlaysItsSceneAndGoesBackToTheTrayAndLeavesItWhenTakenOut()
 	{
@@ -17,14 +15,14 @@ public class FreePlayTests
 		string o = g.Play(_TO_FREE_PLAY + "tool Hammer on | wait 0.5 | look | wait 4 | look | wait 10 | look | tool Hammer off | wait 0.5 | look");
 		Assert.Contains("Building Script: ScriptFreePlayIntro", o);
 		Assert.Contains("[Sound] VO_007", o);
-		string vScene = _after(o, "> tool Hammer on");
+		string vScene = GamePlay.After(o, "> tool Hammer on");
 		Assert.Contains("Building Script: ScriptFreePlayHammer", vScene);
 		Assert.Contains("Tools(Clone) (960,540) spine hammer_pop_in", vScene);
 		Assert.Contains("Objects(Clone) (960,540) spine birdhouse_hammer", vScene);
-		string vBack = _after(vScene, "Building Script: ScriptFreePlayUpdateTooltray");
+		string vBack = GamePlay.After(vScene, "Building Script: ScriptFreePlayUpdateTooltray");
 		Assert.Contains("Building Script: ScriptFreePlayBranchingStart", vBack);
 		Assert.DoesNotContain("Tools(Clone)", vBack.Substring(0, vBack.IndexOf("> tool Hammer off")));
-		Assert.Contains("Tools(Clone) (960,540) spine hammer_pop_out", _after(vBack, "> tool Hammer off"));
+		Assert.Contains("Tools(Clone) (960,540) spine hammer_pop_out", GamePlay.After(vBack, "> tool Hammer off"));
 		Assert.DoesNotContain("[Exception]", o);
 	}
 
@@ -33,10 +31,10 @@ public class FreePlayTests
 	{
 		using GamePlay g = new GamePlay();
 		string o = g.Play(_TO_FREE_PLAY + _CAR + "chassis off | wait 3 | look | wait 6 | tool Drill on | wait 2");
-		string vReward = _after(o, "> chassis off");
+		string vReward = GamePlay.After(o, "> chassis off");
 		Assert.Contains("RaceCarEndReward1(Clone) (960,540) spine crowd", vReward);
 		Assert.Contains("[Sound] SFX_APP_50", vReward);
-		Assert.Contains("Building Script: ScriptFreePlayDrill", _after(vReward, "> tool Drill on"));
+		Assert.Contains("Building Script: ScriptFreePlayDrill", GamePlay.After(vReward, "> tool Drill on"));
 		Assert.DoesNotContain("[Exception]", o);
 	}
 
@@ -47,7 +45,7 @@ public class FreePlayTests
 		string o = g.Play(_TO_FREE_PLAY + "chassis on | wait 2 | part CarWheelLeftFront on | wait 2 | part CarWheelRightRear on | wait 2 | part CarWheelLeftRear on"
 			+ " | wait 2 | part CarFront on | wait 2 | part CarRear on | wait 2 | part CarTopFront on | wait 2 | part CarTopRear on | wait 2 | part CarShell on"
 			+ " | wait 2 | part CarWheelRightFront on | wait 8 | chassis off | wait 3 | look");
-		string vReward = _after(o, "> chassis off");
+		string vReward = GamePlay.After(o, "> chassis off");
 		Assert.Contains("[Sound] SFX_APP_05", vReward);
 		Assert.Contains("RaceCarEndReward1(Clone) (960,540) spine crowd", vReward);
 		Assert.DoesNotContain("FreeplayReward", vReward);
@@ -58,9 +56,9 @@ public class FreePlayTests
 	{
 		using GamePlay g = new GamePlay();
 		string o = g.Play(_TO_FREE_PLAY + "tool Hammer on | wait 1 | chassis on | tool Hammer off | wait 15 | part CarWheelRightFront on | wait 2");
-		string vAfter = _after(o, "Moving to location CHASSIS_RECESS");
+		string vAfter = GamePlay.After(o, "Moving to location CHASSIS_RECESS");
 		Assert.Contains("Building Script: ScriptFreePlayBranchingStart", vAfter);
-		Assert.Contains("[Sound] SFX_APP_32", _after(vAfter, "> part CarWheelRightFront on"));
+		Assert.Contains("[Sound] SFX_APP_32", GamePlay.After(vAfter, "> part CarWheelRightFront on"));
 		Assert.DoesNotContain("[Exception]", o);
 	}
 }

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -23,40 +20,12 @@ public class TriviaTests
 		{ "WrenchSocket", "SocketWrench" }, { "Wrenches", "SocketWrench" }, { "ScrewdriverPhillips", "PhillipsScrewdriver" },
 		{ "ScrewdriverFlat", "StraightScrewdriver" }, { "ScrewdriverEither", "StraightScrewdriver" } };
 
-	/// <summary>The start in a process of its own, fed a few commands at a time so the test can answer what it shows.</summary>
-	sealed class Session : IDisposable
-	{
-		readonly Process _process;
-		int _syncs;
-
-		public Session(string pSaveFolder)
-		{
-			ProcessStartInfo vInfo = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
-			vInfo.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Example.dll"));
-			vInfo.Environment["UNITY_PERSISTENT_DATA_PATH"] = pSaveFolder;
-			_process = Process.Start(vInfo);
-		}
-
-		/// <summary>Runs the commands (" | " between them); an unknown command after them marks the end of what they printed.</summary>
-		public string Send(string pCommands)
-		{
-			string vMark = "unknown command: sync" + ++_syncs;
-			_process.StandardInput.Write(pCommands.Replace(" | ", "\n") + "\nsync" + _syncs + "\n");
-			_process.StandardInput.Flush();
-			StringBuilder vOut = new StringBuilder();
-			for (string vLine; (vLine = _process.StandardOutput.ReadLine()) != null && vLine != vMark;) vOut.AppendLine(vLine);
-			return vOut.ToString();
-		}
-
-		public void Dispose() { _process.StandardInput.Close(); _process.WaitForExit(); _process.Dispose(); }
-	}
-
 	/// <summary>The tool the last question built in pOut asks for, or null.</summary>
 	static string Asked(string pOut) => Regex.Matches(pOut, @"Building Script: Script(?:Trivia|FixItFast)(\w+)")
 		.Select(m => m.Groups[1].Value).Where(_TOOLS.ContainsKey).Select(s => _TOOLS[s]).LastOrDefault();
 
 	/// <summary>Puts pTool in and out, then runs the game until the next question (or the sticker board) is built.</summary>
-	static string Put(Session pGame, string pTool)
+	static string Put(GamePlay.Session pGame, string pTool)
 	{
 		string vOut = pGame.Send("tool " + pTool + " on | wait 0.5 | tool " + pTool + " off");
 		for (int i = 0; i < 200 && Asked(vOut.Substring(vOut.IndexOf("> tool " + pTool + " off"))) == null && !vOut.Contains("ScriptStickers"); i++)
@@ -64,10 +33,19 @@ public class TriviaTests
 		return vOut;
 	}
 
-	static string AnswerRound(Session pGame, string pOut)
+	static string AnswerRound(GamePlay.Session pGame, string pOut)
 	{
 		for (int i = 0; i < 10 && !pOut.Contains("Building Script: ScriptStickers"); i++) pOut += Put(pGame, Asked(pOut));
 		return pOut + pGame.Send("wait 3 | look");
+	}
+
+	/// <summary>Every question answered right, a star each, and the sticker board after.</summary>
+	static void AssertAllRight(string pOut, int pQuestions)
+	{
+		Assert.Equal(pQuestions, Count(pOut, "LogEvent StepCorrect"));
+		Assert.Equal(0, Count(pOut, "LogEvent StepFail"));
+		Assert.Equal(pQuestions, Count(pOut, "  star ("));
+		Assert.Contains("text \"Pick a sticker!\"", pOut);
 	}
 
 	static int Count(string pOut, string pText) => Regex.Matches(pOut, Regex.Escape(pText)).Count;
@@ -76,7 +54,7 @@ public class TriviaTests
 	public void ToolTriviaToddlerClearsTheTrayThenARoundIsAnsweredWithTheAskedToolsOneStarEach()
 	{
 		using GamePlay vSave = new GamePlay();
-		using Session vGame = new Session(vSave.saveFolder);
+		using GamePlay.Session vGame = vSave.Open();
 		// The hammer left in the tray is taken out the moment the "clear the tray" prompt repeats.
 		string o = vGame.Send(_MENU + " | tool Hammer on | wait 1 | tap 700 270 | wait 10 | tap 700 540 | wait 20");
 		Assert.Contains("ModeEnter {EventType=GameEvent, ModeName=ToolTrivia, Difficulty=LittleBuilder}", o);
@@ -84,32 +62,24 @@ public class TriviaTests
 		Assert.DoesNotContain("[Sound] VO_051", o);
 		o = vGame.Send("tool Hammer off | wait 12");
 		Assert.Contains("[Sound] VO_051", o);
-		o = AnswerRound(vGame, o);
-		Assert.Equal(3, Count(o, "LogEvent StepCorrect"));
-		Assert.Equal(0, Count(o, "LogEvent StepFail"));
-		Assert.Equal(3, Count(o, "  star ("));
-		Assert.Contains("text \"Pick a sticker!\"", o);
+		AssertAllRight(AnswerRound(vGame, o), 3);
 	}
 
 	[Fact]
 	public void FixItFastPreschoolRoundIsAnsweredWithTheAskedToolsOneStarEach()
 	{
 		using GamePlay vSave = new GamePlay();
-		using Session vGame = new Session(vSave.saveFolder);
+		using GamePlay.Session vGame = vSave.Open();
 		string o = vGame.Send(_MENU + " | tap 1220 270 | wait 10 | tap 1220 540 | wait 20");
 		Assert.Contains("ModeEnter {EventType=GameEvent, ModeName=FixItFast, Difficulty=BigBuilder}", o);
-		o = AnswerRound(vGame, o);
-		Assert.Equal(5, Count(o, "LogEvent StepCorrect"));
-		Assert.Equal(0, Count(o, "LogEvent StepFail"));
-		Assert.Equal(5, Count(o, "  star ("));
-		Assert.Contains("text \"Pick a sticker!\"", o);
+		AssertAllRight(AnswerRound(vGame, o), 5);
 	}
 
 	[Fact]
 	public void TriviaCountsEachWrongToolAsAMissAndTheThirdMissRevealsTheAnswerAndMovesOn()
 	{
 		using GamePlay vSave = new GamePlay();
-		using Session vGame = new Session(vSave.saveFolder);
+		using GamePlay.Session vGame = vSave.Open();
 		string o = vGame.Send(_TRIVIA_TODDLER);
 		string vWrong = Asked(o) == "Drill" ? "Level" : "Drill";
 		string vFirst = Put(vGame, vWrong), vSecond = Put(vGame, vWrong), vThird = Put(vGame, vWrong) + vGame.Send("look");

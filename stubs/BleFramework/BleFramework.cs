@@ -5,6 +5,7 @@ using System;
 using System.Text;
 using com.unity3d.player;
 using UnityEngine;
+using BLE_State = WorkbenchApiInterface.BLE_State;
 
 namespace generalplus.com.blespeechplugin
 {
@@ -67,7 +68,7 @@ namespace generalplus.com.blespeechplugin
 		public int _GetBleState() => Workbench.bleState;
 
 		/// <summary>The user grants the permission asked for.</summary>
-		public void _RequestPermission(int pPermission) { if (Workbench.bleState == 3) Workbench.bleState = 5; }
+		public void _RequestPermission(int pPermission) { if (Workbench.bleState == BLE_State.CredentialsMismatch) Workbench.bleState = BLE_State.Ready; }
 
 		public void _GetFirmwareVersion()
 		{
@@ -132,7 +133,7 @@ namespace generalplus.com.blespeechplugin
 			Send("OnBleDidDisconnect", _SUCCESS);
 		}
 
-		static bool IsBleUsable() => Workbench.bleState == 1 || Workbench.bleState == 5;
+		static bool IsBleUsable() => Workbench.bleState == BLE_State.Connected || Workbench.bleState == BLE_State.Ready;
 
 		static bool CanReach() => Workbench.powered && IsBleUsable();
 

@@ -17,7 +17,7 @@ namespace generalplus.com.blespeechplugin
 	public static class Workbench
 	{
 		public const string NAME = "MGA_Workbench";
-		public static int bleState = 5;
+		public static int bleState = WorkbenchApiInterface.BLE_State.Ready;
 		public static string firmwareVersion = "1.0";
 		public static bool failNextUpdate;
 		public static bool powered { get; private set; } = true;
