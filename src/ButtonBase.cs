@@ -325,13 +325,13 @@ public class ButtonBase : Element
 
         _dispatch(EVENT.CLICK);
 
-        // The global flow and custom events fire only while _clearing returns false, the opposite
-        // of the local dispatch condition.
-        if (_CLICK_FLOW() != string.Empty && !_clearing())
+        // The global flow and custom events fire only while _clearing returns true, matching
+        // the local dispatch condition.
+        if (_CLICK_FLOW() != string.Empty && _clearing())
         {
             SoltaRa.instance.dispatcher.dispatchEvent(WMEvent.eventWithKeysAndObjects(EVENT.FLOW, "id", _CLICK_FLOW()));
         }
-        if (_CLICK_EVENT() != EVENT.CLICK && !_clearing() )
+        if (_CLICK_EVENT() != EVENT.CLICK && _clearing() )
         {
             SoltaRa.instance.dispatcher.dispatchEvent(WMEvent.eventWithKeysAndObjects(_CLICK_EVENT()));
         }
