@@ -61,7 +61,7 @@ public class ConstantsApp
         INPUT_TYPE.PLAYER_UP,
         INPUT_TYPE.PLAYER_LEFT,
         INPUT_TYPE.PLAYER_DOWN,
-        INPUT_TYPE.PLAYER_UP
+        INPUT_TYPE.PLAYER_RIGHT
     };
 
     #region ACCESSORS
