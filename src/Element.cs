@@ -503,7 +503,7 @@ public class Element {
 		_rootTransform.LookAt(worldPosition, worldUp);
 
 		// apply rotation
-		Vector3 euler = _rootTransform.rotation.eulerAngles;
+		Vector3 euler = _rootTransform.localRotation.eulerAngles;
 		// Stored negated because render() negates rotations again when rebuilding the quaternion.
 		rotationX = -euler.x;
 		rotationY = -euler.y;
