@@ -45,7 +45,7 @@ public class ElementCache
             tElement = null;
             if (pAmt > 0)
             {
-                if (pAmt-- <= 0)
+                if (--pAmt <= 0)
                 {
                     return false;
                 }
