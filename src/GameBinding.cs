@@ -163,6 +163,7 @@ public class GameBinding {
 				// Keys and mouse share one stored source, so a new key also removes a previous
 				// mouse binding.
 				_removeOldBinding (false);
+				_primaryMouse = Mouse.None;
 			}
 
 			_rebindKeyboardSource = pSource;
@@ -177,6 +178,7 @@ public class GameBinding {
 				}
 
 				_removeOldBinding (false);
+				_primaryKey = Key.None;
 			}
 
 			// A mouse binding replaces the keyboard-side source; keyboard and mouse are one slot.
