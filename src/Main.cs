@@ -457,13 +457,13 @@ public class Main : MonoBehaviour {
 		case FLOW.QUIT_CONFIRM_CLOSE:			
 			_ui.closeScreen(SCREEN.QUIT_CONFIRM, true);			
 			break;			
-		// _stopGame nulls _world so _gotoAndPlayGame builds a new one. Resetting the score and
-		// clearing GAME_ENDED first means the new game starts from zero.
+		// _stopGame nulls _world and the transition builds a new one for the current mode.
+		// Resetting the score and clearing GAME_ENDED first means the new game starts from zero.
 		case FLOW.END_GAME_CLOSE:
 			_stopGame();
 			_resetGameResults();
 			SoltaRa.instance.setBool(CLOUD.BOOL_GAME_ENDED, false);
-			_gotoAndPlayGame();
+			ConstantsEvent.dispatchFlowEvent(FLOW.TRANSITION_OPEN);
 			break;
 		case FLOW.PRIME_WORLD:		
 			_ui.openScreen(SCREEN.TRANSITION);
