@@ -54,7 +54,7 @@ public class MenuButton: SpineAnimatedButton
 
 		if (pActive)
 		{
-			addAnimation(0, "idle", false, 0);
+			addAnimation(0, "idle", true, 0);
 		}
 		else
 		{
