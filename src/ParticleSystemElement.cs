@@ -84,6 +84,7 @@ public class ParticleSystemElement : Element
 			return;
 		}
 		
-		_ps.shape.box.Set(150, 1, 200);
+		ParticleSystem.ShapeModule shape = _ps.shape;
+		shape.box = new Vector3(150, 1, 200);
 	}
 }
