@@ -88,9 +88,8 @@ public class ScreenPlayAgain : ScreenBase {
   public override void update(float dt) {
     base.update(dt);
 
-    // The timer keeps running after a button press, since only _closing is set then. A timeout
-    // after a click can still dispatch the close and main-menu flows.
-    if (_closeTimer > 0) {
+    // The timer stops once a button press sets _closing, so a timeout cannot follow a click.
+    if (_closeTimer > 0 && !_closing) {
       _closeTimer -= dt;
 
       if (_closeTimer <= 0) {
