@@ -571,7 +571,7 @@ public class ScriptBlueprintsRaceCar : ScriptBlueprintsBase
 
     protected override void _attachWheel(CHASSIS_SENDER pPort, bool pIsHint)
     {
-        _blueprintVehicle.connectPiece(pPort, _scriptItemType, true, null, false, true);
+        _blueprintVehicle.connectPiece(pPort, _scriptItemType, true, null, pIsHint, true);
     }
 
     protected override void _onHintFinishAnimationDone()
