@@ -151,11 +151,13 @@ public class ScriptFreePlayBranchingStart : ScriptFreePlayBase
 		if(_isVehicleRotating)
 		{
 			// Stop rotation if chassis has been removed
-			if(pEvent == TOY_EVENT.DETACHED) { return; }
-			
-			_isVehicleRotating = false;
-			_world.getTweener().tween(_worldFreePlay.vehicle, 0.5f, new Dictionary<string, float>(){ {"x", _worldFreePlay.VEHICLE_IN_X}, {"y", _worldFreePlay.VEHICLE_Y}, {"z", _worldFreePlay.VEHICLE_Z} }, true, EASE.QUAD, 0f, "pos" );	
-			_world.getTweener().tween(_worldFreePlay.vehicle, 0.5f, new Dictionary<string, float>(){ {"rotationY", 90} }, true, EASE.QUAD, 0f, "rot" );
+			if(pEvent == TOY_EVENT.DETACHED) { _isVehicleRotating = false; }
+			else
+			{
+				_isVehicleRotating = false;
+				_world.getTweener().tween(_worldFreePlay.vehicle, 0.5f, new Dictionary<string, float>(){ {"x", _worldFreePlay.VEHICLE_IN_X}, {"y", _worldFreePlay.VEHICLE_Y}, {"z", _worldFreePlay.VEHICLE_Z} }, true, EASE.QUAD, 0f, "pos" );	
+				_world.getTweener().tween(_worldFreePlay.vehicle, 0.5f, new Dictionary<string, float>(){ {"rotationY", 90} }, true, EASE.QUAD, 0f, "rot" );
+			}
 		}
 		// Clears the spin flag on every path that reaches here.
 		_isVehicleRotating = false;
