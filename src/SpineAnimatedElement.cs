@@ -333,9 +333,9 @@ public class SpineAnimatedElement : Element
 
     public virtual SpineAnimatedElement setTime(float timeValue, int trackIndex = 0)
     {
-        // timeValue is a fraction of the track end: 0.5 with a TrackEnd of 2 seconds puts the
+        // timeValue is a fraction of the animation end: 0.5 with an AnimationEnd of 2 seconds puts the
         // track at 1 second. Throws if the track is empty.
-        _skeletonAnimation.state.GetCurrent(trackIndex).trackTime = timeValue * _skeletonAnimation.state.GetCurrent(trackIndex).TrackEnd;
+        _skeletonAnimation.state.GetCurrent(trackIndex).trackTime = timeValue * _skeletonAnimation.state.GetCurrent(trackIndex).AnimationEnd;
         return this;
     }
 

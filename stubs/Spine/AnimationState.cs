@@ -110,7 +110,7 @@ namespace Spine
 		{
 			Animation animation = data.FindAnimation(animationName);
 			if (animation == null) throw new ArgumentException("Animation not found: " + animationName + " (skeleton " + data.name + ")", nameof(animationName));
-			return new TrackEntry { animation = animation, loop = loop, trackEnd = animation.duration };
+			return new TrackEntry { animation = animation, loop = loop, animationEnd = animation.duration };
 		}
 
 		void SetCurrent(int index, TrackEntry entry)

@@ -4,14 +4,14 @@ namespace Spine
 	public class TrackEntry
 	{
 		internal Animation animation;
-		internal float trackTime, trackEnd, delay;
+		internal float trackTime, animationEnd, delay;
 		internal bool loop, applied;
 		internal TrackEntry next;
 
 		public Animation Animation => animation;
 		public float TrackTime { get => trackTime; set => trackTime = value; }
 		/// <summary>The animation's duration.</summary>
-		public float TrackEnd => trackEnd;
+		public float AnimationEnd => animationEnd;
 		public bool Loop => loop;
 	}
 }
