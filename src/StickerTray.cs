@@ -127,9 +127,10 @@ public class StickerTray: Element
 						_heldSticker.scale = 0.5f;
 						_heldSticker.x = 0f;
 						_heldSticker.y = _STICKER_START_Y + _STICKER_SPACING * _heldSticker.trayPosition;
-						// Uses the restored 0.5 scale, so the docked offset matches the layout
-						// built in the constructor.
-						_heldSticker.y += _heldSticker.height * _heldSticker.scale / 2;
+						// Rendered first so the height is taken at the restored 0.5 scale, as in the
+						// constructor, and the docked offset matches the layout built there.
+						_heldSticker.render();
+						_heldSticker.y += _heldSticker.height / 2;
 						_heldSticker.z = -0.1f*(_heldSticker.trayPosition + 1);
 						_heldSticker.setAnimation(0, "docked", 1, true, true);
 					}

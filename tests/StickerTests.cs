@@ -32,6 +32,8 @@ public class StickerTests
 		Assert.Contains("text \"Pick a sticker!\"", vLooks[0]);
 		Assert.Equal(4, Count(vLooks[0], @"Sticker\(Clone\) \(459,\d+\) spine docked"));
 		Assert.Equal(4, Count(vLooks[1], @"Sticker\(Clone\) \(459,\d+\) spine docked"));
+		// The sticker dropped off the board is back where it was docked.
+		Assert.Equal(Regex.Matches(vLooks[0], @"Sticker\(Clone\).*").Select(m => m.Value), Regex.Matches(vLooks[1], @"Sticker\(Clone\).*").Select(m => m.Value));
 		Assert.DoesNotContain("continue_btn (1490,116) sprite [tap]", vLooks[1]);
 		Assert.Contains("Sticker(Clone) (960,347) spine placed", vLooks[2]);
 		Assert.Equal(3, Count(vLooks[2], "spine docked"));
