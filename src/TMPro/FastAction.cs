@@ -52,11 +52,12 @@ namespace TMPro
 
 						while (current != null)
 						{
-								// Next is read after the call. A callback that removes itself ends
-								// this Call early, since a removed node has no Next, while one
+								// Next is read after the call. A callback that removes itself
+								// continues from the node that followed it, while one
 								// added during the call runs before Call returns.
+								LinkedListNode<System.Action> next = current.Next;
 								current.Value();
-								current = current.Next;
+								current = current.List != null ? current.Next : next;
 						}
 				}
 		}
@@ -108,8 +109,9 @@ namespace TMPro
 
 						while (current != null)
 						{
+								LinkedListNode<System.Action<A>> next = current.Next;
 								current.Value(a);
-								current = current.Next;
+								current = current.List != null ? current.Next : next;
 						}
 				}
 		}
@@ -160,8 +162,9 @@ namespace TMPro
 
 						while (current != null)
 						{
+								LinkedListNode<System.Action<A, B>> next = current.Next;
 								current.Value(a, b);
-								current = current.Next;
+								current = current.List != null ? current.Next : next;
 						}
 				}
 		}
@@ -212,8 +215,9 @@ namespace TMPro
 
 						while (current != null)
 						{
+								LinkedListNode<System.Action<A, B, C>> next = current.Next;
 								current.Value(a, b, c);
-								current = current.Next;
+								current = current.List != null ? current.Next : next;
 						}
 				}
 		}
