@@ -57,6 +57,7 @@ public class TextLocalized : TextBase
     //      PROPS
     //----------------------------------------------------------
     private WMLocalizationData _data;
+    private WMLocalizationData _scaledData;
     private bool _localized = true;
 
     //----------------------------------------------------------
@@ -83,9 +84,14 @@ public class TextLocalized : TextBase
                     nData = nData.Replace("<br>", "\n");
 
                     _textMeshPro.text = _replaceVars(nData, pVariables);
-                    // Multiplies the current size, so setting text twice applies the scale twice:
-                    // 360 with scale 0.5 becomes 180, then 90.
+                    // Removes the previously applied scale before applying the new one, so the
+                    // scale is applied only once.
+                    if (_scaledData != null)
+                    {
+                        fontSize = fontSize / _scaledData.scale;
+                    }
                     fontSize = fontSize * _data.scale;
+                    _scaledData = _data;
 
                     offsetX = _data.offsetX;
                     offsetY = _data.offsetY;
