@@ -117,13 +117,13 @@ public class WMAssetManager
 
     public void loadPrefabAsync(AsyncLoadResult result, string pAsset) {
         // A path already queued but not finished passes this check, and the second callback then
-        // throws on the duplicate Add.
+        // stores the same asset again under its key.
         if (_cache.ContainsKey(pAsset)) {
             return;
         }
 
         result.addRequest(pAsset, delegate(ResourceRequest res) {
-            _cache.Add (pAsset, res.asset as GameObject);
+            _cache[pAsset] = res.asset as GameObject;
         });
     }
 
@@ -135,7 +135,7 @@ public class WMAssetManager
         result.addRequest(pSprite.path, delegate(ResourceRequest res) {
             // The async result is ignored and the sheet is loaded again in one step, since
             // LoadAsync gives one asset and the cache needs all frames.
-            _spriteCache.Add (pSprite.path, Resources.LoadAll<Sprite>(pSprite.path));
+            _spriteCache[pSprite.path] = Resources.LoadAll<Sprite>(pSprite.path);
         });
     }
 
