@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Holds translated strings per region, loaded from XML files, and looks them up by id in the
@@ -86,9 +87,9 @@ public class WMLocalization
 				id,
 				node.InnerText,
 				node.Attributes.GetNamedItem("fontName").InnerText,
-				float.Parse(node.Attributes.GetNamedItem("fontScale").InnerText),
-				float.Parse(node.Attributes.GetNamedItem("offsetX").InnerText),
-				float.Parse(node.Attributes.GetNamedItem("offsetY").InnerText)
+				float.Parse(node.Attributes.GetNamedItem("fontScale").InnerText, CultureInfo.InvariantCulture),
+				float.Parse(node.Attributes.GetNamedItem("offsetX").InnerText, CultureInfo.InvariantCulture),
+				float.Parse(node.Attributes.GetNamedItem("offsetY").InnerText, CultureInfo.InvariantCulture)
 			));
 		}
 	}
