@@ -30,8 +30,9 @@ public class WMMath
 	
 	public static int angleToFaceMapping (float pAngle, int pFaces) {
 		// The +90 shifts zero degrees to a different axis before the faces are bucketed. The
-		// result is in [-180, 180], so negative angles fall straight into face 1 below.
+		// result is then moved into [0, 360] to match the buckets below.
 		pAngle = normalizeAngle(pAngle + 90);
+		if(pAngle < 0) pAngle += 360;
 		// Integer division: 360 / 7 is 51, so a face count that does not divide 360 leaves the
 		// buckets uneven.
 		var degPerSide = 360 / pFaces;
@@ -107,9 +108,8 @@ public class WMMath
 		
 		_prevToNextUnit.toPoint( pLine.p1 );
 		_prevToNextUnit.subtractPoint( pLine.p0 );
-		// Flipping x turns the unit direction into a mirrored vector rather than the line
-		// direction. The result only matches a true projection for some orientations.
-		_prevToNextUnit.normalize(); _prevToNextUnit.x *= -1;
+		// Unit direction of the line, used to project the point onto it.
+		_prevToNextUnit.normalize();
 		
 		return _prevToPos.dot( _prevToNextUnit ) / pLine.vector.length;
 	}
@@ -124,7 +124,7 @@ public class WMMath
 		
 		_prevToNextUnit.toPoint(pLine.p1); 
 		_prevToNextUnit.subtractPoint(pLine.p0); 
-		_prevToNextUnit.normalize(); _prevToNextUnit.x *= -1;
+		_prevToNextUnit.normalize();
 		
 		float dot = _prevToPos.dot(_prevToNextUnit);
 
