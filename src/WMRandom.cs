@@ -66,8 +66,8 @@ public class WMRandom
 
 	public int getRandomInt (int pMin, int pMax, string pSession = "") {
 		// pMax + 1 makes the top value reachable. For example, 0..2 floors a value in [0,3). The
-		// random value from WMSeededRandom can reach 1.0, which would return pMax + 1.
-		return Mathf.FloorToInt( getRandomFloat(pMin, pMax + 1, pSession) );
+		// random value from WMSeededRandom can reach 1.0, so the result is capped at pMax.
+		return Mathf.Min( Mathf.FloorToInt( getRandomFloat(pMin, pMax + 1, pSession) ), pMax );
 	}
 	
 	/** 
