@@ -299,7 +299,8 @@ public class WMSound
 			{
 				// Once the fade finishes, stopMusic disposes the track, and the next update may
 				// then start queued music.
-				_tween.tween(_playingMusic, pRate, new Dictionary<string, float>{ { "volume", 0.0f } }).onComplete(stopMusic);
+				WMSoundClip fading=_playingMusic;
+				_tween.tween(_playingMusic, pRate, new Dictionary<string, float>{ { "volume", 0.0f } }).onComplete(delegate { if (_playingMusic==fading) { stopMusic(); } });
 			}
 			else
 			{
