@@ -42,14 +42,16 @@ public class WMTimer {
 	public void update(float dt) {
 		int i = _trackers.Count; 
 		WMTimerTracker tracker;
-		// Walking backwards keeps RemoveAt from skipping entries. Timers started from a callback
-		// land past i and first tick on the next update.
+		WMTimerTracker[] snapshot = _trackers.ToArray();
+		// Walking a copy keeps removals from skipping entries. Timers started from a callback
+		// are not in the copy and first tick on the next update.
 		while(i-->0) {
-			tracker = _trackers[i];
+			tracker = snapshot[i];
+			if(!_trackers.Contains(tracker)) continue;
 			tracker.update(dt);
 			if(tracker.doDelete) {
 				tracker.dispose();
-				_trackers.RemoveAt(i);
+				_trackers.Remove(tracker);
 			}
 		}
 		tracker = null;
