@@ -66,12 +66,21 @@ internal class WMTweenTracker
 
     private void _updateThread(float dt, string pThread)
     {
+        if (!_tweens.ContainsKey(pThread))
+        {
+            return;
+        }
         if (_tweens[pThread].Count < 1)
         {
             _tweenRemoval.Add(pThread);
             return;
         }
-        _tweens[pThread][0].update(dt);
+        WMTweenDef iTween = _tweens[pThread][0];
+        iTween.update(dt);
+        if (!_tweens.ContainsKey(pThread) || _tweens[pThread].Count < 1 || _tweens[pThread][0] != iTween)
+        {
+            return;
+        }
         if (_tweens[pThread][0].isComplete)
         {
             _tweens[pThread][0].dispose();
