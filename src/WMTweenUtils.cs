@@ -163,7 +163,7 @@ public class WMTweenUtils
         {
             { "x", pDestX },
             { "y", pDestY }
-        }, true, EASE.IN, pDelay, string.Empty);
+        }, true, EASE.IN, pDelay, "pos");
     }
 
     public static WMTweenDef easeSlamInFromDir(Element pTarget, WMTweener pTweener, TWEEN_DIR pDir, float pDelay = 0f, bool pFade = false)
