@@ -17,7 +17,7 @@ public class WMUtils {
 		string timeString = 
 			((mins<10)?"0":string.Empty) + mins + ":" +
 			((secs<10)?"0":string.Empty) + secs + "." + 
-			((tenthsOfSec<10)?"0":string.Empty) + tenthsOfSec;
+			tenthsOfSec;
 		return timeString;
 	}
 
@@ -111,7 +111,7 @@ public class WMUtils {
 	#endregion
 
 	public static void normalizeCameraToSize(Camera pCamera, int pPixelsPerMeter=100) {
-		pCamera.orthographicSize = Mathf.Floor(280*pPixelsPerMeter);
+		pCamera.orthographicSize = Mathf.Floor(280f/pPixelsPerMeter);
 		Debug.Log("NORMALIZING CAMERA: "+pCamera.gameObject.name+" : "+pCamera.orthographicSize);
 	}
 
