@@ -403,10 +403,10 @@ public class ScreenConnect : ScreenBase
     {
         if (_connectState == _SCREEN_STATE.UPDATING)
         {
-            // For example "42.7 %" becomes "42.7", which is floored to 42. float.Parse uses the
-            // current culture and throws on text that isn't a number.
+            // For example "42.7 %" becomes "42.7", which is floored to 42. float.Parse reads the
+            // point in any locale and throws on text that isn't a number.
             pMessage = pMessage.Trim(msgTrimChars);
-            _updatingTray.refreshUpdatingProgress(Mathf.FloorToInt(float.Parse(pMessage)));
+            _updatingTray.refreshUpdatingProgress(Mathf.FloorToInt(float.Parse(pMessage, System.Globalization.CultureInfo.InvariantCulture)));
         }
     }
 
