@@ -623,9 +623,8 @@ public class ScriptBlueprintsMonsterTruck : ScriptBlueprintsBase
 
 	protected override void _attachWheel(CHASSIS_SENDER pPort,bool pIsHint)
 	{
-		// Unlike _hintFinishAnimation, this passes false as the last argument, and pIsHint is not
-		// forwarded.
-		_blueprintVehicle.connectPiece(pPort, _scriptItemType, true, null, false);
+		// A hint connects the bolt with the wheel, as _hintFinishAnimation does for the other parts.
+		_blueprintVehicle.connectPiece(pPort, _scriptItemType, true, null, pIsHint);
 	}
 
 	//	We have custom handling for the wheels
