@@ -150,9 +150,9 @@ public class ScriptFreePlayBranchingStart : ScriptFreePlayBase
 		// Code to counteract the vehicle rotating in the vehicle reward animation
 		if(_isVehicleRotating)
 		{
-			// Stop rotation if chassis has been removed
-			if(pEvent == TOY_EVENT.DETACHED) { _isVehicleRotating = false; }
-			else
+			// A detach only stops the rotation (the flag is cleared below); an attach also brings
+			// the vehicle back into place.
+			if(pEvent != TOY_EVENT.DETACHED)
 			{
 				_isVehicleRotating = false;
 				_world.getTweener().tween(_worldFreePlay.vehicle, 0.5f, new Dictionary<string, float>(){ {"x", _worldFreePlay.VEHICLE_IN_X}, {"y", _worldFreePlay.VEHICLE_Y}, {"z", _worldFreePlay.VEHICLE_Z} }, true, EASE.QUAD, 0f, "pos" );	

@@ -340,7 +340,8 @@ public class WorldFixItFast : WorldMode {
             viableTools = null;
         } else { // keep the first 5 tools of the shuffled deck we already had, _tools
             // Wrong answers append extra questions to _tools, so a repeat trims back to the tools
-            // picked for the round, at most 5. _roundClues holds 5 slots, which this trim keeps in step with.
+            // picked for the round, at most 5. _roundClues holds 5 slots, which this trim keeps in
+            // step with.
             int roundToolCount = Math.Min(5, SoltaRa.instance.getInt(CLOUD.INT_TOOLS_PER_ROUND));
             if (_tools.Count > roundToolCount) { _tools.RemoveRange(roundToolCount, _tools.Count - roundToolCount); }
         }
