@@ -74,7 +74,7 @@ public class WMInput
 		}
 		_lastMousePosition=new Vector3();
 		_fakeMouse=false;
-		_enabled=true;
+		_enabled=false;
 
 		// Set up the joystick/keyboard
 		_joystick=new WMPoint(0, 0, 0);
