@@ -19,4 +19,15 @@ public class TestAppTests
 		Assert.Matches(new Regex(@"Hammer \(.*\) toggle on"), vControls);
 		Assert.DoesNotContain("text \"Refresh\"", vControls);
 	}
+
+	[Fact]
+	public void AToolPutInBetweenSlowStatusRequestsShowsSoonAfterTheNextOne()
+	{
+		using var g = new GamePlay();
+		// Statuses come once a second; the tool's 0.1 s debounce runs on frames, not on statuses.
+		string o = g.Play("wait 0.5 | click Refresh | wait 2 | click MGA_Workbench | wait 1 | type Interval 1000 | click SetInterval | wait 2.5 | tool Pliers on | wait 1.5 | look", "--testapp");
+
+		Assert.Contains("text \"1000 ms\"", o);
+		Assert.Matches(new Regex(@"Pliers \(.*\) toggle on"), o);
+	}
 }

@@ -84,6 +84,7 @@ namespace WorkbenchApi.Core
         protected void Update()
         {
             _disableSpeechTimer.Update(Time.unscaledDeltaTime);
+            UpdateWorkBenchEvents();
         }
 
         /// <summary>
@@ -95,7 +96,6 @@ namespace WorkbenchApi.Core
             base.OnBleDidReceiveData(pMessage);
 
             UpdateWorkbenchStatus(pMessage);
-            UpdateWorkBenchEvents();
         }
 
         /// <summary>
