@@ -116,6 +116,11 @@ public class RoundEndCharacter : SpineAnimatedElement
 				return "Prefabs/Characters/DrillCharacter"; 
 			}
 			
+			case TOY_ITEM.HAMMER:
+			{
+				return "Prefabs/Characters/HammerCharacter"; 
+			}
+			
 			case TOY_ITEM.LEVEL:
 			{
 				return "Prefabs/Characters/LevelCharacter"; 
@@ -152,8 +157,7 @@ public class RoundEndCharacter : SpineAnimatedElement
 			}
 		}
 		
-		// Hammer has no case here, so for the hammer this returns null, just as it does for any
-		// item not listed.
+		// Any item not listed, such as NONE, gives null.
 		return null;
 	}
 
