@@ -132,10 +132,6 @@ namespace WorkbenchApi.Core
 
 		void Start()
 		{
-			// Listeners fire before the hardware bridge exists, so calls made from them see a null
-			// bridge and are ignored.
-			ApiManager.DispatchApiManagerStart();
-			
 			DontDestroyOnLoad(this.gameObject);
 
 			// textConnected must be assigned in the inspector, otherwise this throws and the
@@ -153,6 +149,8 @@ namespace WorkbenchApi.Core
 			// Runs after the bridge is created, since StartHardware returns early while it is
 			// null.
 			StartHardware();
+			// Listeners fire once the hardware bridge has started, so their calls reach it.
+			ApiManager.DispatchApiManagerStart();
 			if (startTestApp) { StartTestApp(); }
 		}
 
